@@ -1,0 +1,10 @@
+using System;
+using Microsoft.Xna.Framework;
+
+namespace StarAttack
+{
+    /// <summary>
+    /// колбэк, чтоб поддавался параетризации 
+    /// </summary>
+    public delegate void Action();
+}
