@@ -1,4 +1,3 @@
-using EasyStorage;
 using System;
 using System.Xml.Serialization;
 

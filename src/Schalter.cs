@@ -2,9 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 
 using Microsoft.Xna.Framework.Graphics;
-using ProjectMercury;
-using ProjectMercury.Emitters;
-using ProjectMercury.Renderers;
 
 namespace StarAttack
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using StarAttack.CollisionFuncs;
 using StarAttack;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
