@@ -49,6 +49,10 @@ namespace StarAttack
             return IsScrolledDown(1024);
         }
 
+        public override void OnCollision(GameObject go)
+        {
+        }
+
         public override void Update(GameTime gameTime)
         {
             base.Update(gameTime);

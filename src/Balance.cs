@@ -1242,6 +1242,7 @@ namespace StarAttack
         #endregion
         #region Skorlupa stuff
         public static int SKORLUPA_HP = 40;
+        public static int SKORLUPA_SIZE = 192;
         public static int SKORLUPA_START_SPEED = 5;
         public static int SKORLUPA_MIDDLE_SPEED = 2;
         public static int SKORLUPA_GOAWAY_SPEED = 13;

@@ -138,7 +138,7 @@ namespace StarAttack
         {
             base.Draw(camera);
 
-            if (state != State.ALIVE || Misc.dbgDraw == Misc.DbgDraw.ONLYPOLY)
+            if (state != State.BASE || Misc.dbgDraw == Misc.DbgDraw.ONLYPOLY)
                 return;
 
             if (sparksState == SparksState.BIG)

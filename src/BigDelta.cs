@@ -63,7 +63,7 @@ namespace StarAttack
         {
             base.Draw(camera);
 
-            if (this.state == State.ALIVE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
+            if (this.state == State.BASE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
             {
                 camera.Draw(tower, this.GetCenter() + towerOffset, tower_rotation, drawColor);
                 float screw_speed_mul = 1.7f;

@@ -160,7 +160,7 @@ namespace StarAttack
             {
                 chunk.Draw(camera);
             }
-            if (state == State.ALIVE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
+            if (state == State.BASE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
             {
                 camera.Draw(detonatorAnim, pos + new Vector2(64, 64), drawColor, detRotation, new Vector2(32, 64));   
 

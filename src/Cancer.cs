@@ -131,7 +131,7 @@ namespace StarAttack
 
         public override void Draw(Camera camera)
         {
-            if (state == State.ALIVE)
+            if (state == State.BASE)
             {
                 // In ONLYPOLY debug mode only the base draw runs, so only the collision shapes are
                 // shown.
@@ -211,7 +211,7 @@ namespace StarAttack
             // The shell is drawn after the claws and eyes, so it covers them, and before the legs
             // and cannons, which end up on top.
             base.Draw(camera);
-            if (state == State.ALIVE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
+            if (state == State.BASE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
             {
                 DrawLegs(camera);
 

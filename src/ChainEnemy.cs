@@ -19,6 +19,7 @@ namespace StarAttack
         private Animation headAnim;
         private Animation linkAnim;
         private int CHAIN_NO;
+        protected int tileSize;
         private bool headshot = false;
         Pulser pulser = new Pulser(0, -50, 50, 57);
 
@@ -36,6 +37,7 @@ namespace StarAttack
             CHAIN_NO = chaiNo;
             // The chain and the tiles both use CHAIN_NO so tile i can index smoothBody[i].
             chain = new Chain(pos, this.headAnim.Image, this.linkAnim.Image, CHAIN_NO);
+            tileSize = this.headAnim.Image.Width;
             tiles = new List<ChainEnemyTile>();
             
 
@@ -111,6 +113,15 @@ namespace StarAttack
         {
             if (headshot)
                 headshot = false;
+        }
+
+        protected override void PlayDeathSound()
+        {
+        }
+
+        protected override int GetHeadCostValue()
+        {
+            return 0;
         }
 
         /// <summary>

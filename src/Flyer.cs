@@ -79,7 +79,7 @@ namespace StarAttack
         {
             base.Draw(camera);
 
-            if (state == State.ALIVE)
+            if (state == State.BASE)
                 cannon.Draw(camera);
         }
     }

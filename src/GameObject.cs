@@ -370,7 +370,7 @@ namespace StarAttack
 
         public void DbgDrawPoly(Camera camera, Color color)
         {
-            if (GetCollisionType() == CollisionDetector.CollisionType.CIRCLE)
+            if (GetCollisionType() == CollisionDetector.CollisionType.DIST)
             {
                 PrimitivePainter.DrawCircle(camera, GetCenter(), collisionBodyModel.collisionRadius, color);
             }
@@ -385,7 +385,7 @@ namespace StarAttack
         public Rectangle GetAABB()
         {
             Rectangle rect;
-            if (GetCollisionType() == CollisionDetector.CollisionType.CIRCLE)
+            if (GetCollisionType() == CollisionDetector.CollisionType.DIST)
                 rect = GetAABB(collisionBodyModel.collisionRadius);
             else
                 rect = GetAABB(collisionBodyModel);

@@ -37,7 +37,7 @@ namespace StarAttack
             // The boom flag and the ALIVE to DEAD edge make the burst of explosions spawn only
             // once.
             if (!boom)
-                if (lastState == State.ALIVE && state == State.DEAD)
+                if (lastState == State.BASE && state == State.DEAD)
                 {
                     boom = true;
                     StarGame.sceneManager.Add(Misc.GetRandomExplosion(pos + new Vector2(0, 8), 48, TextureManager.explosionAnim, TextureManager.explosionChunkAnim));

@@ -6,6 +6,11 @@ namespace StarAttack
 {
     public class Geom2DHelper
     {
+        public const int ALIGN = 64;
+        public const int HALF_ALIGN = ALIGN / 2;
+        public const float PI_DIV_2 = MathHelper.PiOver2;
+        public const float PI_DIV_4 = MathHelper.PiOver4;
+
         /// <summary>
         /// Returns the rotation of a 2d point about the origin
         /// </summary>

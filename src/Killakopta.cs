@@ -142,7 +142,7 @@ namespace StarAttack
         {
             // Legs and cannons are drawn before base.Draw so the body covers them. Gears, rotor
             // and cockpit are drawn after, so they sit on top.
-            if (state == State.ALIVE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
+            if (state == State.BASE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
             {
                 camera.Draw(legAnim, GetLeftLeg(), drawColor, _rotation, new Vector2(16, 64));
                 camera.Draw(legAnim, GetRightLeg(), drawColor, _rotation, new Vector2(16, 64));
@@ -157,7 +157,7 @@ namespace StarAttack
 
             base.Draw(camera);
 
-            if (state == State.ALIVE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
+            if (state == State.BASE && Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
             {
                 camera.Draw(gear96Anim, GetAxe(), drawColor, _rotation + screwAngle/2, Misc.v48);
                 camera.Draw(gear64Anim, GetAxe(), drawColor, _rotation - screwAngle, Misc.v32);

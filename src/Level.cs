@@ -18,10 +18,9 @@ namespace StarAttack
         public static Ship ship;
         public static Ship ship2;
         /// <summary>
-        /// The level starts in GO. INTRO is handled in DoUpdate and Draw, but this class never
-        /// switches to it.
+        /// The level starts in INTRO, which runs its intro dialog and then switches to GO.
         /// </summary>
-        private State state = State.GO;
+        private State state = State.INTRO;
         public Dialog introDialog;
         /// <summary>
         /// Reset at the start of every Update. Set only while the outro dialog is live, so Draw can
@@ -358,7 +357,7 @@ namespace StarAttack
                             state = State.GO;
                             // Level time restarts when the intro ends, so it counts from actual
                             // play.
-                            Level.totalLevelTime = 0;
+                            totalLevelTime = 0;
                             UnblockShipInput();
                             // The background scroll position is set to 20 when play begins after
                             // the intro.
@@ -929,6 +928,11 @@ namespace StarAttack
             }
 
             return endByWinning;
+        }
+
+        public override string GetAnswer()
+        {
+            return "";
         }
         #endregion level_methods
 

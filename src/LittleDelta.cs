@@ -50,7 +50,7 @@ namespace StarAttack
         public override void DrawShadow(Camera camera)
         {
             // No shadow while the death explosion plays.
-            if (this.state == State.ALIVE)
+            if (this.state == State.BASE)
             {
                 base.DrawShadow(camera);
             }

@@ -215,7 +215,6 @@ namespace StarAttack
                     }
                     else if (menu.getSelectedMenuOption().Equals(Bundle.GetText("Menu.Main.Exit")))
                     {
-                        StarGame.GetInstance().ExitGame();
                         if (Guide.IsTrialMode)
                         {
                             AudioManager.PlaySound(AudioManager.menuSelectSnd);

@@ -869,6 +869,15 @@ namespace StarAttack
             headColor = new Color(1, 0.5f + 0.5f * hp / Balance.MANTIS_HP, 0.5f + 0.5f * hp / Balance.MANTIS_HP);
         }
 
+        protected override int GetHeadCostValue()
+        {
+            return 0;
+        }
+
+        protected override void PlayDeathSound()
+        {
+        }
+
         public override bool IsTrash()
         {
             if (trash)

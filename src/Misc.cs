@@ -15,6 +15,8 @@ namespace StarAttack
     public class Misc
     {
         public static int bg_inertia = 0;
+        public const float PIDIV2 = MathHelper.PiOver2;
+        public const float PIDIV4 = MathHelper.PiOver4;
 
         /* random in our game */
         public static Random rand = new Random();

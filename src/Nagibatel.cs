@@ -253,7 +253,7 @@ namespace StarAttack
 
         public override void DrawShadow(Camera camera)
         {
-            if (state == State.ALIVE)
+            if (state == State.BASE)
             {
                 base.DrawShadow(camera);
 

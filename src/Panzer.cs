@@ -485,7 +485,7 @@ namespace StarAttack
                 DeathBoom();
 
                 //level win dopo 3.5 sec
-                StarGame.GetShipPlayer1().GetTimer().ScheduleAction(() => Level.Win(), (long)(3.50 * 1000));
+                StarGame.GetShipPlayer1().GetTimer().ScheduleAction(() => Level.Win(), (int)(3.50 * 1000));
             }
 
             #endregion

@@ -115,7 +115,7 @@ namespace StarAttack
                 nlp.A = 189;
 
                 camera.DrawDirect(StarGame.gg_buy_shdw, StarGame.gg_pos + new Vector2(8), nlp);
-                camera.DrawDirect(StarGame.gg_buy, StarGame.gg_pos);
+                camera.DrawDirect(StarGame.gg_buy, StarGame.gg_pos, Color.White);
 
                 // Exit hint and its key icon only appear after the delay has elapsed, matching
                 // when Escape is accepted.
@@ -139,7 +139,7 @@ namespace StarAttack
         {
             try
             {
-                System.Diagnostics.Process.Start(@"http://www.purchase-page.example");
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(@"http://www.purchase-page.example") { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -259,7 +259,7 @@ namespace StarAttack
 				Pulser mandibulaPulser = new Pulser (
 						min : 0.0f,
 						max : -22.5f * (float)(Math.PI / 180),
-						target : 15f * (float)(Math.PI / 180),
+						value : 15f * (float)(Math.PI / 180),
 						speed : 0.3f);
 		
 				public Sputnik (Vector2 pos, float moveSpeed, int route) : base (
@@ -290,9 +290,9 @@ namespace StarAttack
 						// The screw angle has effectively no bounds, so it keeps spinning. The
 						// starting angle and the direction are random for each enemy, so groups
 						// don't spin in step.
-						screwAngle = new Range (start : (float)Misc.rand.NextDouble () * MathHelper.Pi,
+						screwAngle = new Range (value : (float)Misc.rand.NextDouble () * MathHelper.Pi,
 			            min : float.MinValue, max : float.MaxValue, speed : 1.2f);
-						screwAngle.growState = Misc.rand.Next (100) % 2 == 0 ? Range.GrowState.INCREASE : Range.GrowState.DECREASE;
+						screwAngle.growState = Misc.rand.Next (100) % 2 == 0 ? Range.GrowState.GROW_UP : Range.GrowState.GROW_DOWN;
 			
 						float s = Balance.SPUTNIK_BEZIER_SPEED;
 						int dx = 64;
@@ -417,7 +417,7 @@ namespace StarAttack
 			           new Rectangle (0, 0, 12, 12),
 			           TextureManager.bullet_circle_12 [TextureManager.BULLET_PURPLE].MakeAnim (),
 			           Balance.SPUTNIK_PROJECTILE_DAMAGE,
-			           dir);
+			           dir, false, 6);
 						p.motionBlur = 5;
 						StarGame.sceneManager.Add (p);
 						AudioManager.PlaySound(AudioManager.s40["bistrii vistrel.wav"]);
@@ -454,7 +454,7 @@ namespace StarAttack
 								Vector2 relMand2 = Geom2DHelper.MakeTentakle (_rotation, -14);
 								relMand2 += Geom2DHelper.MakeTentakle (_rotation + MathHelper.PiOver2, 7);
 								camera.Draw (mandibula, GetCenter () + relMand2, drawColor,
-				             _rotation - (float)(Range)mandibulaPulser, new Vector2 (5, 0), flip: Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipVertically);
+				             _rotation - (float)(Range)mandibulaPulser, new Vector2 (5, 0), e: Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipVertically);
 						}
 				}
 

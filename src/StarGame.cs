@@ -543,6 +543,9 @@ namespace StarAttack
                             pauseMenu.menu.cursor.SetValue(0);
                         }
                     }
+                    if (OnKeyDown(Keys.OemTilde)) {
+                        console.Switch();
+                    }
                     console.Update(gameTime);
                     sceneManager.Update(gameTime);
                     goto case GameState.LOADING;

@@ -161,5 +161,10 @@ namespace StarAttack
         public override void OnCollision(GameObject go)
         {
         }
+
+        public override bool IsTrash()
+        {
+            return IsScrolledDown();
+        }
     }
 }

@@ -405,6 +405,15 @@ namespace StarAttack
             this.EmmitCannonSteam(item.pos, 200);
         }
 
+        protected override int GetHeadCostValue()
+        {
+            return 0;
+        }
+
+        protected override void PlayDeathSound()
+        {
+        }
+
         public override bool IsTrash()
         {
             return this.trash;
