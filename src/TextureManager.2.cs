@@ -42,6 +42,7 @@ namespace StarAttack
             // be the same object as scoreFont.
             scoreFont2 = game.Content.Load<SpriteFont>(@"Fonts\ScoreFont");
             scoreFont.Spacing = 3;
+            console = game.Content.Load<Texture2D>("console");
         }
 
         private void LoadAnimation(ref AnimationFlyweight sharedAnim, String dir, String names, int frameRate, bool looped)
