@@ -89,6 +89,27 @@ namespace StarAttack.Tests
             Assert.True(done());
         }
 
+        public object LevelState()
+        {
+            return typeof(Level).GetField("state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SceneManager.GetLevel());
+        }
+
+        /// <summary>Starts a level as the level select does, and plays past its intro dialog.</summary>
+        public Level PlayLevel(SceneManager.SceneID id)
+        {
+            Do(() => {
+                Balance.SetNormal();
+                SceneManager.sceneID = id;
+                Game.BeginGame();
+            });
+            RunUntil(() => StarGame.sceneManager.scene is Level && !StarGame.sceneManager.loadingLevelInThread, 3000);
+            Frames(2);
+            for (int i = 0; i < 200 && LevelState().ToString() == "INTRO"; i++)
+                Press(Keys.Enter);
+            Assert.Equal("GO", LevelState().ToString());
+            return SceneManager.GetLevel();
+        }
+
         public void Dispose()
         {
             work.CompleteAdding();

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -34,27 +33,6 @@ namespace StarAttack.Tests
                 f.Press(Keys.Down);
                 f.Frames(30);
             }
-        }
-
-        private static object LevelState()
-        {
-            return typeof(Level).GetField("state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SceneManager.GetLevel());
-        }
-
-        /// <summary>Starts a level as the level select does, and plays past its intro dialog.</summary>
-        private Level PlayLevel(SceneManager.SceneID id)
-        {
-            f.Do(() => {
-                Balance.SetNormal();
-                SceneManager.sceneID = id;
-                f.Game.BeginGame();
-            });
-            f.RunUntil(() => StarGame.sceneManager.scene is Level && !StarGame.sceneManager.loadingLevelInThread, 3000);
-            f.Frames(2);
-            for (int i = 0; i < 200 && LevelState().ToString() == "INTRO"; i++)
-                f.Press(Keys.Enter);
-            Assert.Equal("GO", LevelState().ToString());
-            return SceneManager.GetLevel();
         }
 
         [Fact]
@@ -100,14 +78,14 @@ namespace StarAttack.Tests
             });
             f.RunUntil(() => StarGame.sceneManager.scene is Level && !StarGame.sceneManager.loadingLevelInThread, 3000);
             f.Frames(2);
-            Assert.Equal("INTRO", LevelState().ToString());
+            Assert.Equal("INTRO", f.LevelState().ToString());
             Assert.False(SceneManager.GetLevel().introDialog.IsTrash());
         }
 
         [Fact]
         public void ShipMovesAndFires()
         {
-            PlayLevel(SceneManager.SceneID.LEVEL_1);
+            f.PlayLevel(SceneManager.SceneID.LEVEL_1);
             float x = Level.ship.pos.X;
             f.Frames(20, Keys.Right);
             Assert.True(Level.ship.pos.X > x);
@@ -118,7 +96,7 @@ namespace StarAttack.Tests
         [Fact]
         public void BossDeathWinsTheLevelAndSavesTheUnlock()
         {
-            Level level = PlayLevel(SceneManager.SceneID.LEVEL_1);
+            Level level = f.PlayLevel(SceneManager.SceneID.LEVEL_1);
             Zeppelin boss = null;
             f.Do(() => {
                 Level.ship.Immortal = true;
@@ -130,7 +108,7 @@ namespace StarAttack.Tests
                     boss.hp = 0;
                     boss.OnCollision(Level.ship);
                 });
-            f.RunUntil(() => LevelState().ToString() == "OUTTRO", 1000);
+            f.RunUntil(() => f.LevelState().ToString() == "OUTTRO", 1000);
             for (int i = 0; i < 400 && StarGame.sceneManager.scene == level; i++)
                 f.Press(Keys.Enter);
             Assert.Equal(SceneManager.SceneID.LEVEL_2, SceneManager.sceneID);
@@ -141,7 +119,7 @@ namespace StarAttack.Tests
         [Fact]
         public void PauseMenuRestartRestartsTheLevel()
         {
-            Level level = PlayLevel(SceneManager.SceneID.LEVEL_1);
+            Level level = f.PlayLevel(SceneManager.SceneID.LEVEL_1);
             f.Press(Keys.Escape);
             Assert.Equal(StarGame.GameState.PAUSE, State);
             for (int i = 0; i < 3; i++)
@@ -156,7 +134,7 @@ namespace StarAttack.Tests
         [Fact]
         public void GameOverLeadsToTheContinueScreenWhoseYesRestartsTheLevel()
         {
-            Level level = PlayLevel(SceneManager.SceneID.LEVEL_1);
+            Level level = f.PlayLevel(SceneManager.SceneID.LEVEL_1);
             RecordTable table = RecordTable.rt;
             RecordTable.rt = new RecordTable();
             for (int i = 0; i < 10; i++)
@@ -238,7 +216,7 @@ namespace StarAttack.Tests
         [Fact]
         public void ConsoleOpensWithTildeAndATypedCommandTakesEffect()
         {
-            PlayLevel(SceneManager.SceneID.LEVEL_1);
+            f.PlayLevel(SceneManager.SceneID.LEVEL_1);
             f.Press(Keys.OemTilde);
             Assert.True(StarGame.console.IsActive());
             f.Frames(60);
@@ -254,12 +232,12 @@ namespace StarAttack.Tests
         [Fact]
         public void DeveloperModeRWinsTheLevel()
         {
-            PlayLevel(SceneManager.SceneID.LEVEL_1);
+            f.PlayLevel(SceneManager.SceneID.LEVEL_1);
             Settings.devMode = true;
             try
             {
                 f.Press(Keys.R);
-                f.RunUntil(() => LevelState().ToString() == "OUTTRO", 600);
+                f.RunUntil(() => f.LevelState().ToString() == "OUTTRO", 600);
             }
             finally
             {
@@ -274,7 +252,7 @@ namespace StarAttack.Tests
                 new { Id = SceneManager.SceneID.LEVEL_1, Map = MapParser.LevelName.LEVEL_1, Boss = typeof(Zeppelin) },
                 new { Id = SceneManager.SceneID.LEVEL_6, Map = MapParser.LevelName.LEVEL_6, Boss = typeof(Turtle) } })
             {
-                PlayLevel(level.Id);
+                f.PlayLevel(level.Id);
                 f.Do(() => {
                     Spawner spawner = new Spawner();
                     string[] map = MapParser.Parse(level.Map);
