@@ -2265,7 +2265,7 @@ namespace StarAttack
 				num2++;
 			}
 			List<Animation> list = new List<Animation>();
-			foreach (char charFromArray in this.charArr[num2].ToCharArray()) {
+			foreach (char charFromArray in this.charArr[num2].PadRight(tilesInScreenX, '\0').ToCharArray()) {
 				list.Add(this.GetTextureForChar(charFromArray));
 			}
 			return list;
