@@ -522,6 +522,8 @@ namespace StarAttack
             LoadAnimation(ref ktulhuProj, "", "ktulhuProj");
 
             LoadAnimation(ref blackBox64x64, "", "black_box");
+            LoadAnimation(ref snakeHeadAnim, "Enemies/Centipede", "lvl2_snake_head");
+            LoadAnimation(ref snakeLinkAnim, "Enemies/Centipede", "lvl2_snake_base");
 
             CreditsScreen.credits += "LOAD MORE STUFF: " + Misc.EndProfiling() + "\n";
 
