@@ -126,7 +126,7 @@ namespace StarAttack
 
         private void SaveMap()
         {
-            string fn = "C:\\Users\\user\\Desktop\\map.txt";
+            string fn = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), "map.txt");
 
             System.IO.TextWriter tw = new System.IO.StreamWriter(fn, false);
 
