@@ -272,6 +272,7 @@ namespace StarAttack
             screens_promo.SetSpriteSheetMode(600, 4);
             screens_promo.SizeH = 422;
             LoadAnimation(ref noBg, "", "no_bg");
+            noBgOrange = noBg;
 
             CreditsScreen.credits += "LOAD GUI 2: " + Misc.EndProfiling() + "\n";
 
