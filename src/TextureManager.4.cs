@@ -272,7 +272,7 @@ namespace StarAttack
             screens_promo.SetSpriteSheetMode(600, 4);
             screens_promo.SizeH = 422;
             LoadAnimation(ref noBg, "", "no_bg");
-            noBgOrange = noBg;
+            LoadAnimation(ref noBgOrange, "", "no_bg_orange");
 
             CreditsScreen.credits += "LOAD GUI 2: " + Misc.EndProfiling() + "\n";
 

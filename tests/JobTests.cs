@@ -230,12 +230,16 @@ namespace StarAttack.Tests
         }
 
         [Fact]
-        public void DeveloperModeRWinsTheLevel()
+        public void DeveloperModeKeysDrawTheGridAndWinTheLevel()
         {
             f.PlayLevel(SceneManager.SceneID.LEVEL_1);
             Settings.devMode = true;
             try
             {
+                f.Press(Keys.F8);
+                f.Frames(2);
+                Assert.True(Settings.showBackGrid);
+                f.Press(Keys.F8);
                 f.Press(Keys.R);
                 f.RunUntil(() => f.LevelState().ToString() == "OUTTRO", 600);
             }
@@ -250,6 +254,10 @@ namespace StarAttack.Tests
         {
             foreach (var level in new[] {
                 new { Id = SceneManager.SceneID.LEVEL_1, Map = MapParser.LevelName.LEVEL_1, Boss = typeof(Zeppelin) },
+                new { Id = SceneManager.SceneID.LEVEL_2, Map = MapParser.LevelName.LEVEL_2, Boss = typeof(EvilMan) },
+                new { Id = SceneManager.SceneID.LEVEL_3, Map = MapParser.LevelName.LEVEL_3, Boss = typeof(SkyShip) },
+                new { Id = SceneManager.SceneID.LEVEL_4, Map = MapParser.LevelName.LEVEL_4, Boss = typeof(Castle) },
+                new { Id = SceneManager.SceneID.LEVEL_5, Map = MapParser.LevelName.LEVEL_5, Boss = typeof(Panzer) },
                 new { Id = SceneManager.SceneID.LEVEL_6, Map = MapParser.LevelName.LEVEL_6, Boss = typeof(Turtle) } })
             {
                 f.PlayLevel(level.Id);
