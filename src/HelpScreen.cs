@@ -164,8 +164,8 @@ namespace StarAttack
                             new Rectangle(0, 0, 16, lol), Color.White, 0, Vector2.Zero, Vector2.One, SpriteEffects.FlipVertically, 1f);
             camera.DrawDirect(StarGame.textureManager.bloodBarBg, leftBottomPowerLevelPos1, Color.White);
 
-            Misc.DrawStampObjectsVertical(camera, powerLevelAnim, leftBottomPowerLevelPos1 + new Vector2(0, 96), Color.White, 1, SpriteEffects.None);
-            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos1 + new Vector2(-71, 28), Color.White, 6, SpriteEffects.None);
+            Misc.DrawStampObjectsVertical(camera, powerLevelAnim, leftBottomPowerLevelPos1 + new Vector2(0, 96), Color.White, 1);
+            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos1 + new Vector2(-71, 28), Color.White, 6);
             //2
             lol = 64;
             if (lol > 96) lol = 96;
@@ -174,9 +174,9 @@ namespace StarAttack
                             new Rectangle(0, 0, 16, lol), Color.White, 0, Vector2.Zero, Vector2.One, SpriteEffects.FlipVertically, 1f);
             camera.DrawDirect(StarGame.textureManager.bloodBarBg, leftBottomPowerLevelPos2, Color.White);
 
-            Misc.DrawStampObjectsVertical(camera, powerLevelAnim, leftBottomPowerLevelPos2 + new Vector2(0, 96), Color.White, 2, SpriteEffects.None);
-            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos2 + new Vector2(-89, 51), Color.White, 8, SpriteEffects.None);
-            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos2 + new Vector2(-53, 51), Color.White, 8, SpriteEffects.None);
+            Misc.DrawStampObjectsVertical(camera, powerLevelAnim, leftBottomPowerLevelPos2 + new Vector2(0, 96), Color.White, 2);
+            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos2 + new Vector2(-89, 51), Color.White, 8);
+            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos2 + new Vector2(-53, 51), Color.White, 8);
             //3
             lol = 96;
             if (lol > 96) lol = 96;
@@ -185,10 +185,10 @@ namespace StarAttack
                             new Rectangle(0, 0, 16, lol), Color.White, 0, Vector2.Zero, Vector2.One, SpriteEffects.FlipVertically, 1f);
             camera.DrawDirect(StarGame.textureManager.bloodBarBg, leftBottomPowerLevelPos3, Color.White);
 
-            Misc.DrawStampObjectsVertical(camera, powerLevelAnim, leftBottomPowerLevelPos3 + new Vector2(0, 96), Color.White, 3, SpriteEffects.None);
-            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos3 + new Vector2(-89, 51), Color.White, 8, SpriteEffects.None);
-            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos3 + new Vector2(-53, 51), Color.White, 8, SpriteEffects.None);
-            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos3 + new Vector2(-71, 28), Color.White, 6, SpriteEffects.None);
+            Misc.DrawStampObjectsVertical(camera, powerLevelAnim, leftBottomPowerLevelPos3 + new Vector2(0, 96), Color.White, 3);
+            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos3 + new Vector2(-89, 51), Color.White, 8);
+            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos3 + new Vector2(-53, 51), Color.White, 8);
+            Misc.DrawStampObjectsVertical(camera, proj, leftBottomPowerLevelPos3 + new Vector2(-71, 28), Color.White, 6);
 
             // Passing false also draws the movement keys and the highlighted pad-trigger area,
             // which only this screen uses.
@@ -220,8 +220,8 @@ namespace StarAttack
             powerClock.Draw(camera);
 
             camera.Draw(shipAnim, shipLaunchTorpedoPos);
-            Misc.DrawStampObjectsVertical(camera, missle, shipLaunchTorpedoPos + new Vector2(76, 0), Color.White, 6, SpriteEffects.None);
-            Misc.DrawStampObjectsVertical(camera, missle, shipLaunchTorpedoPos + new Vector2(20, 0), Color.White, 6, SpriteEffects.None);
+            Misc.DrawStampObjectsVertical(camera, missle, shipLaunchTorpedoPos + new Vector2(76, 0), Color.White, 6);
+            Misc.DrawStampObjectsVertical(camera, missle, shipLaunchTorpedoPos + new Vector2(20, 0), Color.White, 6);
 
             int W = 64;
             int xx = 1;

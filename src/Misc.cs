@@ -379,7 +379,7 @@ namespace StarAttack
             return score;
         }
 
-        public static void DrawStampObjectsVertical(Camera camera, Animation anim, Vector2 leftBottom, Color alpha, int objNo, SpriteEffects e)
+        public static void DrawStampObjectsVertical(Camera camera, Animation anim, Vector2 leftBottom, Color alpha, int objNo, SpriteEffects e = SpriteEffects.None)
         {
             for (int i = 0; i < objNo; i++)
             {
