@@ -94,6 +94,13 @@ namespace StarAttack.Tests
             return typeof(Level).GetField("state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SceneManager.GetLevel());
         }
 
+        /// <summary>Runs the world map until the level has loaded in its thread and drawn.</summary>
+        public void WaitForLevel()
+        {
+            RunUntil(() => StarGame.sceneManager.scene is Level && !StarGame.sceneManager.loadingLevelInThread, 3000);
+            Frames(2);
+        }
+
         /// <summary>Starts a level as the level select does, and plays past its intro dialog.</summary>
         public Level PlayLevel(SceneManager.SceneID id)
         {
@@ -102,8 +109,7 @@ namespace StarAttack.Tests
                 SceneManager.sceneID = id;
                 Game.BeginGame();
             });
-            RunUntil(() => StarGame.sceneManager.scene is Level && !StarGame.sceneManager.loadingLevelInThread, 3000);
-            Frames(2);
+            WaitForLevel();
             for (int i = 0; i < 200 && LevelState().ToString() == "INTRO"; i++)
                 Press(Keys.Enter);
             Assert.Equal("GO", LevelState().ToString());

@@ -65,7 +65,7 @@ namespace StarAttack.Tests
             Assert.Equal(StarGame.GameState.INTRO_COMIC, State);
             Assert.Equal(SceneManager.SceneID.LEVEL_1, SceneManager.sceneID);
             f.Press(Keys.Escape);
-            f.RunUntil(() => StarGame.sceneManager.scene is Level && !StarGame.sceneManager.loadingLevelInThread, 3000);
+            f.WaitForLevel();
             Assert.Equal(StarGame.GameState.GO, State);
         }
 
@@ -76,8 +76,7 @@ namespace StarAttack.Tests
                 SceneManager.sceneID = SceneManager.SceneID.LEVEL_2;
                 f.Game.BeginGame();
             });
-            f.RunUntil(() => StarGame.sceneManager.scene is Level && !StarGame.sceneManager.loadingLevelInThread, 3000);
-            f.Frames(2);
+            f.WaitForLevel();
             Assert.Equal("INTRO", f.LevelState().ToString());
             Assert.False(SceneManager.GetLevel().introDialog.IsTrash());
         }
