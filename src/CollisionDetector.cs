@@ -174,6 +174,9 @@ namespace StarAttack
             types.Add(typeof(LittleDelta));
             AddTypeToShipAndProj(typeof(LittleDelta));
 
+            types.Add(typeof(AmbushEnemy));
+            AddTypeToShipAndProj(typeof(AmbushEnemy));
+
             types.Add(typeof(Bird));
             AddTypeToShipAndProj(typeof(Bird));
 
@@ -245,6 +248,7 @@ namespace StarAttack
             types.Add(typeof(ScorpiFly));
             types.Add(typeof(ClockCannon));
             types.Add(typeof(LittleDelta));
+            types.Add(typeof(AmbushEnemy));
             types.Add(typeof(Bird));
             types.Add(typeof(Zeppelin));
             types.Add(typeof(Lesorub));

@@ -526,7 +526,7 @@ namespace StarAttack
             LoadAnimation(ref snakeHeadAnim, "Enemies/Centipede", "lvl2_snake_head");
             LoadAnimation(ref snakeLinkAnim, "Enemies/Centipede", "lvl2_snake_base");
             LoadAnimation(ref ambushEnemyAnim, "Enemies/Ambush", "ambush");
-            LoadAnimation(ref ambushEnemyDeathAnim, "Enemies/Ambush", "ambush_death", 40, false);
+            LoadAnimation(ref ambushEnemyDeathAnim, "Enemies/Ambush", "ambush_death_1;ambush_death_2;ambush_death_3", 40, false);
             LoadAnimation(ref ambushEnemyHideAnim, "Enemies/Ambush", "ambush_hide");
 
             CreditsScreen.credits += "LOAD MORE STUFF: " + Misc.EndProfiling() + "\n";
