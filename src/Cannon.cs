@@ -20,7 +20,7 @@ namespace StarAttack
         private Animation diyingAnim;
         private Animation deathAnim;
 
-        public State state = State.ACTIVE;
+        public State state = State.CLOSED;
 
         private float rotation = 0;
         /// <summary>
