@@ -22,7 +22,7 @@ namespace StarAttack
         private const int DEFAULT_CHUNK_SPEED = 7;
         private static ChunksAlgorithm defaultChunksAlgorithm = ChunksAlgorithm.RANDOM;
 
-        private bool chunksAreEmitted = true;
+        private bool chunksAreEmitted = false;
         private AnimationFlyweight chunkAnim;
         private int chunkNo;
         private int chunkSpeed;

@@ -144,6 +144,8 @@ namespace StarAttack.Tests
                     Level.ship.lifes = 0;
                     Level.ship.hp = 0;
                 });
+                // The ship's explosion throws its chunks into the scene.
+                f.RunUntil(() => level.GetGameLayer().Any(go => go is ExplosionChunk), 60);
                 f.RunUntil(() => level.showGameOverMsg, 300);
                 for (int i = 0; i < 600 && State == StarGame.GameState.GO; i++)
                     f.Press(Keys.Enter);
