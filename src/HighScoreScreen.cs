@@ -408,12 +408,10 @@ namespace StarAttack
                         }
                     }
                 }
-                // Keyboard B and X also type their letters in the checks below. A press of either
-                // both opens the dialog and appends the letter to the name.
+                // Keyboard B and X type their letters in the checks below, so only pad B and
+                // Escape open the dialog here.
                 if (AnyGamePad.OnButtonDown(Buttons.B) ||
-                    StarGame.OnKeyDown(Keys.Escape) ||
-                    StarGame.OnKeyDown(Keys.B) ||
-                    StarGame.OnKeyDown(Keys.X)
+                    StarGame.OnKeyDown(Keys.Escape)
                     )
                 {
                     areYouSureMode = true;

@@ -168,18 +168,20 @@ namespace StarAttack.Tests
                 f.Game.gameState = StarGame.GameState.HIGH_SCORE;
             });
             f.Press(Keys.Enter);
+            // The keyboard's B types its letter as the other letter keys do.
+            f.Press(Keys.B);
             for (int i = 0; i < 3; i++)
                 f.Press(Keys.Down);
             for (int i = 0; i < 10; i++)
                 f.Press(Keys.Right);
             f.Press(Keys.Enter);
-            Assert.Contains(RecordTable.rt.records, r => r.name == "A" && r.score == 123456);
+            Assert.Contains(RecordTable.rt.records, r => r.name == "AB" && r.score == 123456);
 
             f.Do(() => {
                 RecordTable.rt = new RecordTable();
                 RecordTable.Load();
             });
-            Assert.Contains(RecordTable.rt.records, r => r.name == "A" && r.score == 123456);
+            Assert.Contains(RecordTable.rt.records, r => r.name == "AB" && r.score == 123456);
         }
 
         [Fact]
