@@ -140,14 +140,12 @@ namespace StarAttack
             for (int i = 0; i < count; ++i)
             {
                 // Next's bounds are derived from dr, so count must be positive; 0 makes dr
-                // infinite and the cast undefined. Integer division by 100 drops any fraction, so
-                // variation is a whole number and can be zero or negative, which puts that vector
-                // at angle 0 or mirrors it.
-                float variation = rand.Next((int)(-dr * 100 / 2), (int)(dr + 50)) / 100;
-                // The angle is the product dr * i * variation, so it is not confined to the i-th
-                // slot of the circle; with count 4, dr is 90 and i = 2 with variation 1 gives 180
-                // degrees.
-                vectors[i] = GetLinearSpeed(dr * i * variation);
+                // infinite and the cast undefined. Dividing by 100f keeps the fraction, so
+                // variation is a fractional offset in degrees and can be negative.
+                float variation = rand.Next((int)(-dr * 100 / 2), (int)(dr + 50)) / 100f;
+                // The angle is the i-th slot dr * i shifted by variation; with count 4, dr is 90
+                // and i = 2 with variation 1 gives 181 degrees.
+                vectors[i] = GetLinearSpeed(dr * i + variation);
             }
             return vectors;
         }
@@ -236,22 +234,22 @@ namespace StarAttack
          * timeLeak can be 0*/
         public static void EndProfilingPrintIf(int timeLeak, string msg)
         {
-            // This already consumes the gap and resets the start, so the time printed by
-            // EndProfilingPrint is only the near-zero time since this check, not the gap that was
-            // compared.
-            if (EndProfiling() > timeLeak)
+            // The gap is taken once and the same value is compared and printed.
+            int gap = EndProfiling();
+            if (gap > timeLeak)
             {
-                EndProfilingPrint(msg);
+                Misc.WriteLine(msg + " in " + gap + "ms.");
             }
         }
 
         /* Print time gap with common message "Time" if time gap bigger than timeLeak */
         public static void EndProfilingPrintIf(int timeLeak)
         {
-            // Same order as the overload above: the printed value is measured after the reset.
-            if (EndProfiling() > timeLeak)
+            // Same order as the overload above: the printed value is the compared gap.
+            int gap = EndProfiling();
+            if (gap > timeLeak)
             {
-                EndProfilingPrint("Time");
+                Misc.WriteLine("Time in " + gap + "ms.");
             }
         }
         
