@@ -149,7 +149,7 @@ namespace StarAttack
                         // Alternates the sinus and wide patterns at each waypoint.
                         sinusWideSwitch = !sinusWideSwitch;
 
-                        // Holds the flag after the toggle. If it is true, the pattern that just
+                        // Holds the flag after the toggle. If it is false, the pattern that just
                         // started was sinus, so the pause length and the next gatling swing
                         // direction follow from it.
                         bool upperOldState = sinusWideSwitch;
@@ -169,7 +169,7 @@ namespace StarAttack
                             {
                                 gatling_angle.growState = Range.GrowState.GROW_DOWN;
                             }
-                        }, sinusWideSwitch ? Balance.NAGIBATEL_SIN_AIM_LENGHT : Balance.NAGIBATEL_WIDE_AIM_LENGHT);
+                        }, sinusWideSwitch ? Balance.NAGIBATEL_WIDE_AIM_LENGHT : Balance.NAGIBATEL_SIN_AIM_LENGHT);
                     }
                 }
                 else
