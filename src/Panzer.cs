@@ -316,7 +316,6 @@ namespace StarAttack
             
             #region update angles & timers
             minitowerOffset.Update(gameTime);
-            GetTimer().Update(gameTime);
 
             //updates timers
             GetTimer().Update(gameTime);
