@@ -70,7 +70,7 @@ namespace StarAttack
             this.moveDirection = direction;
             particles = new List<Particle>(maxParticles);
             // Default spread, e.g. direction (60, 30) gives (60 + 15) / 3 = 25.
-            directionVariation = (int)((direction.X + direction.Y / 2) / 3);
+            directionVariation = (int)Math.Abs((direction.X + direction.Y / 2) / 3);
 
             // Adds pos to itself, so the first emission step depends on how far pos is from the
             // origin.
