@@ -783,7 +783,7 @@ namespace StarAttack
 
         public int GetAmmo()
         {
-            return hp;
+            return lightWeapon.GetAmmo();
         }
 
         public int GetMaxPower()
