@@ -260,9 +260,9 @@ namespace StarAttack
                 for (int j = 0; j < 4; j++)
                 {
                     // Only barrels 0 to 3 of the seven drawn ones are used as directions.
-                    Vector2 v2 = Geom2DHelper.MakeTentakle(j * 2 * (float)Math.PI / 7 + screwAngle, 32) + GetCenter();
-                    // Rotates the world position rather than an offset from the centre, so the
-                    // direction depends on where the boss is on screen.
+                    Vector2 v2 = Geom2DHelper.MakeTentakle(j * 2 * (float)Math.PI / 7 + screwAngle, 32);
+                    // Rotates the barrel offset from the centre, so the direction does not depend
+                    // on where the boss is on screen.
                     v2 = Geom2DHelper.RotatePoint(v2, screwAngle * i);
                     v2.Normalize();
                     v2 *= Balance.SKORLUPA_PROJECTILE_SPEED;
