@@ -140,6 +140,7 @@ namespace StarAttack
 
         private void Aim1()
         {
+            if (state == State.DEAD) return;
             // Fires from the 16 px side barrel, 96 px out along the aim line.
             Vector2 ballPos = this.cannonBasePoint + Geom2DHelper.MakeTentakle(this.angleToShip, -96) + Geom2DHelper.MakeTentakle(this.angleToShip + MathHelper.Pi / 2, 16);
             // Only the direction is used. Normalising scales it to exactly the projectile speed.
@@ -154,6 +155,7 @@ namespace StarAttack
 
         private void Aim2()
         {
+            if (state == State.DEAD) return;
             Vector2 ballPos = this.cannonBasePoint + Geom2DHelper.MakeTentakle(this.angleToShip, -96);
             Vector2 v = Geom2DHelper.MakeTentakle(this.angleToShip, -96);
             v.Normalize();
@@ -166,6 +168,7 @@ namespace StarAttack
 
         private void Aim3()
         {
+            if (state == State.DEAD) return;
             Vector2 ballPos = this.cannonBasePoint + Geom2DHelper.MakeTentakle(this.angleToShip, -96) + Geom2DHelper.MakeTentakle(this.angleToShip + MathHelper.Pi / 2, -16);
             Vector2 v = Geom2DHelper.MakeTentakle(this.angleToShip, -96);
             v.Normalize();
