@@ -90,9 +90,12 @@ namespace StarAttack
                 // Converts back to the background row index. The map row is 3 lower than this.
                 int y = StarGame.GetLevel().bg.posY - bg_y;
 
-                StarGame.GetLevel().bg.bgAnims[y][x] = StarGame.GetLevel().bg.GetTextureForChar(chars[char_index]);
+                if (x >= 0 && x < 16 && y - 3 >= 0 && y - 3 < 11)
+                {
+                    StarGame.GetLevel().bg.bgAnims[y][x] = StarGame.GetLevel().bg.GetTextureForChar(chars[char_index]);
 
-                map[x, y - 3] = chars[char_index];
+                    map[x, y - 3] = chars[char_index];
+                }
 
             }
 
