@@ -73,44 +73,51 @@ namespace StarAttack
         /// <param name="gameTime"></param>
         public void Update(GameTime gameTime)
         {
-            for (int i = 0; i < actions.Count; ++i)
+            PlannedAction[] snapshot = actions.ToArray();
+            for (int i = 0; i < snapshot.Length; ++i)
             {
-                if(actions[i].timeToExecute > 0)
+                PlannedAction pa = snapshot[i];
+                if (!actions.Contains(pa))          // removed by an earlier action in this update
                 {
-                    actions[i].timeToExecute -= gameTime.ElapsedGameTime.Milliseconds;
+                    continue;
+                }
 
-                    if (actions[i].timeToExecute <= 0)
+                if(pa.timeToExecute > 0)
+                {
+                    pa.timeToExecute -= gameTime.ElapsedGameTime.Milliseconds;
+
+                    if (pa.timeToExecute <= 0)
                     {
                         // The action may change the timer itself, so the list is checked again
                         // right after the call.
-                        actions[i].action();        // execute
+                        pa.action();        // execute
 
                         //----- AFTER ACTION EXECUTION
 
-                        if (actions.Count == 0)     // action which called may(!) clear timer
+                        if (!actions.Contains(pa))  // action which called may(!) clear timer or cancel itself
                         {
-                            // The action cleared the timer, so actions[i] no longer exists.
-                            break;
+                            // The entry was removed from the timer, so there is nothing left to update.
+                            continue;
                         }
 
                         // prepare for loop - yes we shouldn't need this because we scheduling again this action
-                        actions[i].timeToExecute = 0;
+                        pa.timeToExecute = 0;
 
                         // Example: loop with times=3 runs three times. times goes 3 to 2 to 1 to
                         // 0, and the entry is removed after the third run.
-                        if (actions[i].loop && actions[i].times != 0)
+                        if (pa.loop && pa.times != 0)
                         {
-                            actions[i].timeToExecute = actions[i].time;
-                            if(actions[i].times > 0)        // only FOREVER or other < 0 will unaffected
+                            pa.timeToExecute = pa.time;
+                            if(pa.times > 0)        // only FOREVER or other < 0 will unaffected
                             {
-                                --(actions[i].times);       // sub 1 repeat
+                                --(pa.times);       // sub 1 repeat
                             }
                         }
 
                         // A non-looping entry runs once and is then removed.
-                        if (!actions[i].loop || actions[i].times == 0) // remove if loop false or done with loop
+                        if (!pa.loop || pa.times == 0) // remove if loop false or done with loop
                         {
-                            actions.RemoveAt(i);
+                            actions.Remove(pa);
                         }
                     }
                 }

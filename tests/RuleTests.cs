@@ -87,6 +87,17 @@ namespace StarAttack.Tests
             for (int i = 0; i < 5; i++)
                 timer.Update(Elapsed(10));
             Assert.Equal(1, runs);
+
+            // An action that cancels itself leaves the entries after it as they were.
+            int later = 0;
+            Action selfCancelling = null;
+            selfCancelling = () => timer.CancelAction(selfCancelling);
+            timer.Clear();
+            timer.LoopAction(selfCancelling, 10);
+            timer.ScheduleAction(() => later++, 30);
+            for (int i = 0; i < 5; i++)
+                timer.Update(Elapsed(10));
+            Assert.Equal(1, later);
         }
 
         [Fact]
