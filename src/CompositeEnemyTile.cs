@@ -54,6 +54,7 @@ namespace StarAttack
 
         public void Fire()
         {
+            if (state == State.DEAD) return;
             Vector2 movVec = Level.ship.GetCenter() - GetCenter();
             // If the ship's centre coincides with this tile's centre, Normalize returns NaN
             // components.
