@@ -243,8 +243,6 @@ namespace StarAttack
                 soldatAnim.Update(gameTime);
             }
 
-            // The enemy timer is advanced twice per frame (again below), so its scheduled actions
-            // run at about double speed relative to gameTime.
             GetTimer().Update(gameTime);
             ScrollDownAsBg(gameTime);
 
@@ -295,8 +293,6 @@ namespace StarAttack
 
             rightBeamRange.Update(gameTime);
             rightBeamRect.Height = (int)(float)rightBeamRange;
-
-            GetTimer().Update(gameTime);
 
             wheelAngle += Misc.GetOffsetPro100Ms(gameTime, WHEEL_SPEED);
 
