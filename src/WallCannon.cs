@@ -109,7 +109,6 @@ namespace StarAttack
 
             tubeAnim.Update(gameTime);
 
-            // MoveScrollDown calls base.Update and the timer again, so both run twice per frame.
             MoveScrollDown(gameTime);
 
             float desaierRot = Misc.AngleToTarget(this.pos, target.GetCenter());
@@ -212,11 +211,7 @@ namespace StarAttack
         
         public void MoveScrollDown(GameTime gameTime)
         {
-            base.Update(gameTime);
-
             pos.Y += Misc.GetOffsetPro100Ms(gameTime, StarGame.GetScene().GetBgScrollSpeed());
-
-            GetTimer().Update(gameTime);
         }
 
         private Vector2 GetTubeOriginOffset(Vector2 origin)
