@@ -2256,19 +2256,19 @@ namespace StarAttack
 		}
 
 		public List<Animation> GetRow() {
-			int num = this.posY;
-			if (num >= this.charArr.Length) {
-				num = this.charArr.Length - 1;
+			int rowFromBottom = this.posY;
+			if (rowFromBottom >= this.charArr.Length) {
+				rowFromBottom = this.charArr.Length - 1;
 			}
-			int num2 = this.charArr.Length - num - 1;
+			int rowIndex = this.charArr.Length - rowFromBottom - 1;
 			if (this.posY == tilesInScreenY) {
-				num2++;
+				rowIndex++;
 			}
-			List<Animation> list = new List<Animation>();
-			foreach (char charFromArray in this.charArr[num2].PadRight(tilesInScreenX, '\0').ToCharArray()) {
-				list.Add(this.GetTextureForChar(charFromArray));
+			List<Animation> row = new List<Animation>();
+			foreach (char charFromArray in this.charArr[rowIndex].PadRight(tilesInScreenX, '\0').ToCharArray()) {
+				row.Add(this.GetTextureForChar(charFromArray));
 			}
-			return list;
+			return row;
 		}
 
 		public Animation GetTextureForChar(char c) {
@@ -2997,11 +2997,11 @@ namespace StarAttack
 					result = TextureManager.lvl2_bg_dirt_9.MakeAnim();
 					break;
 				case '♀':
-					double num = Misc.rand.NextDouble();
-					if (num < 0.5) {
+					double roll = Misc.rand.NextDouble();
+					if (roll < 0.5) {
 						result = TextureManager.lvl2_bg_m_head.MakeAnim();
 					} else {
-						result = (num < 0.75 ? TextureManager.lvl2_bg_m_head_2.MakeAnim() : TextureManager.lvl2_bg_m_head_3.MakeAnim());
+						result = (roll < 0.75 ? TextureManager.lvl2_bg_m_head_2.MakeAnim() : TextureManager.lvl2_bg_m_head_3.MakeAnim());
 					}
 					break;
 				case '═':
@@ -3269,8 +3269,8 @@ namespace StarAttack
 			}
 			if (c == '☺' || c == '☻') {
 				Misc.WriteLine("Dunno what is BG for character: " + c);
-				foreach (char c2 in TextureManager.backgroundTextures.Keys) {
-					Misc.WriteLine(c2 + "/" + TextureManager.backgroundTextures.ContainsKey(c));
+				foreach (char key in TextureManager.backgroundTextures.Keys) {
+					Misc.WriteLine(key + "/" + TextureManager.backgroundTextures.ContainsKey(c));
 				}
 			}
 			return TextureManager.noBg.MakeAnim();
@@ -3278,8 +3278,8 @@ namespace StarAttack
 
 		public void Update(GameTime gameTime) {
 			Background.scroll += Misc.GetOffsetPro100Ms(gameTime, StarGame.GetScene().GetBgScrollSpeed());
-			if (Background.scroll >= (float)TILE_H) {
-				Background.scroll %= (float)TILE_H;
+			if (Background.scroll >= TILE_H) {
+				Background.scroll %= TILE_H;
 				this.posY++;
 				this.bgAnims.Insert(0, this.GetRow());
 				this.bgAnims.RemoveAt(this.bgAnims.Count - 1);
@@ -3315,14 +3315,14 @@ namespace StarAttack
 				}
 				for (int i = 0; i < Background.tilesInScreenY; i++) {
 					for (int j = 0; j < Background.tilesInScreenX; j++) {
-						this.bgPos = new Vector2((float)Background.gameAreaTopLeft.X, (float)Background.gameAreaTopLeft.Y);
-						this.bgPos.X += (float)(j * Background.TILE_W);
-						this.bgPos.Y += (float)(i * Background.TILE_H);
-						this.bgPos.Y -= (float)(Background.TILE_H * 3);
-						this.bgPos.Y += (float)((int)Background.scroll);
-						Rectangle value = new Rectangle((int)this.bgPos.X, (int)this.bgPos.Y, 64, 64);
-						Rectangle value2 = this.bgAnims[i][j].GetSourceRectangle();
-						sb.Draw(this.bgAnims[i][j].Image, value, value2, Background.bgGrayColor);
+						this.bgPos = new Vector2(Background.gameAreaTopLeft.X, Background.gameAreaTopLeft.Y);
+						this.bgPos.X += j * Background.TILE_W;
+						this.bgPos.Y += i * Background.TILE_H;
+						this.bgPos.Y -= Background.TILE_H * 3;
+						this.bgPos.Y += (int)Background.scroll;
+						Rectangle destRect = new Rectangle((int)this.bgPos.X, (int)this.bgPos.Y, 64, 64);
+						Rectangle sourceRect = this.bgAnims[i][j].GetSourceRectangle();
+						sb.Draw(this.bgAnims[i][j].Image, destRect, sourceRect, Background.bgGrayColor);
 						if (Settings.showBackGrid) {
 							sb.Draw(TextureManager.noBgOrange.images[0], new Rectangle((int)this.bgPos.X, (int)this.bgPos.Y, 64, 64), Settings.dbgAlpha);
 							sb.DrawString(StarGame.dbgFont, "" + (this.posY - i), this.bgPos, Color.SeaGreen);
@@ -3344,11 +3344,11 @@ namespace StarAttack
 		public void KostylDrawWaterBg(Camera sb, Animation anim) {
 			for (int i = 0; i < Background.tilesInScreenY; i++) {
 				for (int j = 0; j < Background.tilesInScreenX; j++) {
-					this.bgPos = new Vector2((float)Background.gameAreaTopLeft.X, (float)Background.gameAreaTopLeft.Y);
-					this.bgPos.X += (float)(j * Background.TILE_W);
-					this.bgPos.Y += (float)(i * Background.TILE_H);
-					this.bgPos.Y -= (float)(Background.TILE_H * 3);
-					this.bgPos.Y += (float)((int)Background.scroll);
+					this.bgPos = new Vector2(Background.gameAreaTopLeft.X, Background.gameAreaTopLeft.Y);
+					this.bgPos.X += j * Background.TILE_W;
+					this.bgPos.Y += i * Background.TILE_H;
+					this.bgPos.Y -= Background.TILE_H * 3;
+					this.bgPos.Y += (int)Background.scroll;
 					sb.Draw(anim.Image, new Rectangle((int)this.bgPos.X, (int)this.bgPos.Y, 64, 64), anim.GetSourceRectangle(), Background.bgGrayColor);
 				}
 			}
