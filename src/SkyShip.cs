@@ -662,11 +662,11 @@ namespace StarAttack
                         pos.X = xPulser;
 
                         // condition of switching stage
-                        bool flag = true;
+                        bool allSponsonsDestroyed = true;
                         foreach (HitCounter h in sponsonHitCounters)
                             if (h!= null)
-                                flag = false;
-                        if (flag)
+                                allSponsonsDestroyed = false;
+                        if (allSponsonsDestroyed)
                         {
                             // This runs once all nine sponsons are destroyed. The turn starts from
                             // the current sway angle and heads to rotation 0, X 384 and Y -1184.
@@ -1450,16 +1450,16 @@ namespace StarAttack
         {
             // The sponsons fire from index 8 down to 0, freq ms apart. With 300 the salvo lasts 1
             // + 8 * 300 = 2401 ms.
-            int tmp = 1;
-            GetTimer().ScheduleAction(() => AimSponson(8),  tmp);
-            GetTimer().ScheduleAction(() => AimSponson(7),  tmp += freq);
-            GetTimer().ScheduleAction(() => AimSponson(6),  tmp += freq);
-            GetTimer().ScheduleAction(() => AimSponson(5),  tmp += freq);
-            GetTimer().ScheduleAction(() => AimSponson(4),  tmp += freq);
-            GetTimer().ScheduleAction(() => AimSponson(3),  tmp += freq);
-            GetTimer().ScheduleAction(() => AimSponson(2),  tmp += freq);
-            GetTimer().ScheduleAction(() => AimSponson(1),  tmp += freq);
-            GetTimer().ScheduleAction(() => AimSponson(0), tmp += freq);
+            int delay = 1;
+            GetTimer().ScheduleAction(() => AimSponson(8),  delay);
+            GetTimer().ScheduleAction(() => AimSponson(7),  delay += freq);
+            GetTimer().ScheduleAction(() => AimSponson(6),  delay += freq);
+            GetTimer().ScheduleAction(() => AimSponson(5),  delay += freq);
+            GetTimer().ScheduleAction(() => AimSponson(4),  delay += freq);
+            GetTimer().ScheduleAction(() => AimSponson(3),  delay += freq);
+            GetTimer().ScheduleAction(() => AimSponson(2),  delay += freq);
+            GetTimer().ScheduleAction(() => AimSponson(1),  delay += freq);
+            GetTimer().ScheduleAction(() => AimSponson(0), delay += freq);
 
         }
         private void AimSponsonsRandom()
