@@ -251,7 +251,7 @@ namespace StarAttack
                     // The pods keep moving outward after death, following the same ellipse layout.
                     optionsOffset.growState = Range.GrowState.GROW_UP;
                     optionsOffset.Update(gameTime);
-                    int i2 = 0;
+                    int optionIndex = 0;
                     foreach (var item in Misc.GetVectorsCircularFromCenter(OPTIONS_NO))
                     {
                         Vector2 t = item;
@@ -260,8 +260,8 @@ namespace StarAttack
                         t.X *= 1.4f;
                         // Pos is the top-left corner, so subtracting Misc.v64 centers a 128-pixel
                         // pod on its point.
-                        options[i2].pos = ((t * (float)optionsOffset) + Misc.GetScreenCenter()) - Misc.v64;
-                        i2++;
+                        options[optionIndex].pos = ((t * (float)optionsOffset) + Misc.GetScreenCenter()) - Misc.v64;
+                        optionIndex++;
                     }
 
                     _rotation += Misc.GetOffsetPro100Ms(gameTime, 0.05f);
