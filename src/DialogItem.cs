@@ -69,46 +69,46 @@ namespace StarAttack
 		/// </summary>
 		public void Draw(Camera camera)
 		{
-			int num = 80;
-			Vector2 vector = new Vector2((float)(240 + num), 530f);
-			int num2 = 0;
-			int num3 = 50;
-			int num4 = 460;
-			camera.DrawDirect(StarGame.textureManager.avatarBg, new Vector2(284f, (float)(num4 - 96 - 48)), Color.Wheat);
-			camera.Draw(Dialog.plenka_bg, new Vector2(323f, (float)(num4 - 148 + 32 + 2)), Color.Wheat);
-			camera.DrawDirect(StarGame.textureManager.dialogBackground, new Vector2(240f, (float)num4), Color.Wheat);
-			camera.DrawDirect(this.avatar.Image, new Vector2(356f, (float)(num4 - 96)), this.avatar.kostylAvatarSrcRect, Color.White);
-			camera.DrawDirect(TextureManager.avatarRamka, new Vector2(356f, (float)(num4 - 96)), null, DialogItem.opacy);
+			int textIndent = 80;
+			Vector2 textPos = new Vector2(240 + textIndent, 530f);
+			int rowStart = 0;
+			int rowLength = 50;
+			int boxTop = 460;
+			camera.DrawDirect(StarGame.textureManager.avatarBg, new Vector2(284f, boxTop - 96 - 48), Color.Wheat);
+			camera.Draw(Dialog.plenka_bg, new Vector2(323f, boxTop - 148 + 32 + 2), Color.Wheat);
+			camera.DrawDirect(StarGame.textureManager.dialogBackground, new Vector2(240f, boxTop), Color.Wheat);
+			camera.DrawDirect(this.avatar.Image, new Vector2(356f, boxTop - 96), this.avatar.kostylAvatarSrcRect, Color.White);
+			camera.DrawDirect(TextureManager.avatarRamka, new Vector2(356f, boxTop - 96), null, DialogItem.opacy);
 			for (int i = 0; i < 6; i++)
 			{
 				// Full rows only while more text follows; the last partial row uses the remainder.
-				if (num3 + num2 < this.output.Length)
+				if (rowLength + rowStart < this.output.Length)
 				{
-					camera.DrawString(StarGame.monoFont, this.output.Substring(num2, num3), vector + DialogItem.shadowOffset, DialogItem.shadowColor);
-					camera.DrawString(StarGame.monoFont, this.output.Substring(num2, num3), vector, DialogItem.txtColor);
+					camera.DrawString(StarGame.monoFont, this.output.Substring(rowStart, rowLength), textPos + DialogItem.shadowOffset, DialogItem.shadowColor);
+					camera.DrawString(StarGame.monoFont, this.output.Substring(rowStart, rowLength), textPos, DialogItem.txtColor);
 				}
 				else
 				{
-					if (num2 >= this.output.Length)
+					if (rowStart >= this.output.Length)
 					{
 						break;
 					}
-					camera.DrawString(StarGame.monoFont, this.output.Substring(num2), vector + DialogItem.shadowOffset, DialogItem.shadowColor);
-					camera.DrawString(StarGame.monoFont, this.output.Substring(num2), vector, DialogItem.txtColor);
+					camera.DrawString(StarGame.monoFont, this.output.Substring(rowStart), textPos + DialogItem.shadowOffset, DialogItem.shadowColor);
+					camera.DrawString(StarGame.monoFont, this.output.Substring(rowStart), textPos, DialogItem.txtColor);
 				}
-				vector.Y += 30f;
-				num2 += num3;
+				textPos.Y += 30f;
+				rowStart += rowLength;
 			}
 			if (this.currentReplica == this.replicas.Length - 1)
 			{
 				for (int j = 0; j < this.options.Length; j++)
 				{
 					// The marker is cleared on the next line, so options draw with no pointer.
-					string str = (j == this.pointer_pos.GetValue()) ? " >>> " : "     ";
-					str = "";
-					vector.Y += 30f;
-					camera.DrawString(StarGame.monoFont, str + this.options[j], vector + DialogItem.shadowOffset, DialogItem.shadowColor);
-					camera.DrawString(StarGame.monoFont, str + this.options[j], vector, DialogItem.txtColor);
+					string marker = (j == this.pointer_pos.GetValue()) ? " >>> " : "     ";
+					marker = "";
+					textPos.Y += 30f;
+					camera.DrawString(StarGame.monoFont, marker + this.options[j], textPos + DialogItem.shadowOffset, DialogItem.shadowColor);
+					camera.DrawString(StarGame.monoFont, marker + this.options[j], textPos, DialogItem.txtColor);
 				}
 			}
 		}
@@ -120,14 +120,14 @@ namespace StarAttack
 			// One char is added per update, so the speed depends on the frame rate.
 			if (this.copy_pos < this.replicas[this.currentReplica].Length)
 			{
-				int num = this.copy_pos;
-				this.copy_pos = num + 1;
-				this.output = this.output + this.replicas[this.currentReplica].Substring(num, 1);
+				int charIndex = this.copy_pos;
+				this.copy_pos = charIndex + 1;
+				this.output = this.output + this.replicas[this.currentReplica].Substring(charIndex, 1);
 			}
 			KeyboardState state = Keyboard.GetState();
-			bool flag = false;
+			bool mouseClicked = false;
 			// A mouse click counts only on the frame the button changes from released to pressed.
-			flag = (Mouse.GetState().LeftButton == ButtonState.Pressed && StarGame.oldMouseState.LeftButton == ButtonState.Released);
+			mouseClicked = (Mouse.GetState().LeftButton == ButtonState.Pressed && StarGame.oldMouseState.LeftButton == ButtonState.Released);
 			// On the last line, confirming ends the dialog and the Ring picks the answer. The
 			// confirm sound only plays for earlier lines.
 			if (this.currentReplica == this.replicas.Length - 1 && !this.ended)
@@ -140,7 +140,7 @@ namespace StarAttack
 				{
 					this.pointer_pos.Decrement();
 				}
-				if (flag || (state.IsKeyDown(Keys.Space) && StarGame.oldKeyboardState.IsKeyUp(Keys.Space)) || (state.IsKeyDown(Keys.Enter) && StarGame.oldKeyboardState.IsKeyUp(Keys.Enter)) || (state.IsKeyDown(Keys.Z) && StarGame.oldKeyboardState.IsKeyUp(Keys.Z)))
+				if (mouseClicked || (state.IsKeyDown(Keys.Space) && StarGame.oldKeyboardState.IsKeyUp(Keys.Space)) || (state.IsKeyDown(Keys.Enter) && StarGame.oldKeyboardState.IsKeyUp(Keys.Enter)) || (state.IsKeyDown(Keys.Z) && StarGame.oldKeyboardState.IsKeyUp(Keys.Z)))
 				{
 					this.ended = true;
 				}
@@ -150,7 +150,7 @@ namespace StarAttack
 					return;
 				}
 			}
-			else if (flag || (state.IsKeyDown(Keys.Space) && StarGame.oldKeyboardState.IsKeyUp(Keys.Space)) || (state.IsKeyDown(Keys.Enter) && StarGame.oldKeyboardState.IsKeyUp(Keys.Enter)) || (state.IsKeyDown(Keys.Z) && StarGame.oldKeyboardState.IsKeyUp(Keys.Z)) || AnyGamePad.OnButtonDown(Buttons.A))
+			else if (mouseClicked || (state.IsKeyDown(Keys.Space) && StarGame.oldKeyboardState.IsKeyUp(Keys.Space)) || (state.IsKeyDown(Keys.Enter) && StarGame.oldKeyboardState.IsKeyUp(Keys.Enter)) || (state.IsKeyDown(Keys.Z) && StarGame.oldKeyboardState.IsKeyUp(Keys.Z)) || AnyGamePad.OnButtonDown(Buttons.A))
 			{
 				AudioManager.PlaySound(AudioManager.yes);
 				// The first press finishes the line at once; the next moves on. On the last line
