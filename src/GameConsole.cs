@@ -63,7 +63,7 @@ namespace StarAttack
 			this.isActive = false;
 			this.showBlinker = true;
 			this.blinkTime = 0;
-			this.bgPos = new Vector2(0f, (float)this.HIDE_POS_Y);
+			this.bgPos = new Vector2(0f, this.HIDE_POS_Y);
 			this.oldKeyboardState = default(KeyboardState);
 			this.dataBuffer = new StringBuilder();
 			this.cursorOffsetX = 0f;
@@ -76,17 +76,17 @@ namespace StarAttack
 		/// </summary>
 		public void Draw(Camera camera)
 		{
-			if (this.bgPos.Y > (float)this.HIDE_POS_Y)
+			if (this.bgPos.Y > this.HIDE_POS_Y)
 			{
 				camera.DrawDirect(StarGame.textureManager.console, this.bgPos, Color.White);
 				for (int i = 0; i < 7; i++)
 				{
 					// Index from the end of the log; negative once fewer than 7 lines exist, and
 					// those rows are skipped.
-					int num = this.log.Count - i - 1;
-					if (num >= 0)
+					int logIndex = this.log.Count - i - 1;
+					if (logIndex >= 0)
 					{
-						camera.DrawString(StarGame.monoFont, this.log[num], new Vector2(28f, this.bgPos.Y + 200f - 14f - 14f - 14f - (float)(23 * i) - 7f), Color.Gray);
+						camera.DrawString(StarGame.monoFont, this.log[logIndex], new Vector2(28f, this.bgPos.Y + 200f - 14f - 14f - 14f - 23 * i - 7f), Color.Gray);
 					}
 				}
 				camera.DrawString(StarGame.monoFont, ">", new Vector2(14f, this.bgPos.Y + 200f - 14f - 14f), Color.White);
@@ -119,7 +119,7 @@ namespace StarAttack
 				{
 					// Slides at speedInSek pixels per second; at 400 px/s a 16 ms frame moves 6.4
 					// px, so the 200 px travel takes about half a second.
-					this.bgPos.Y = this.bgPos.Y + (float)gameTime.ElapsedGameTime.Milliseconds * this.speedInSek / 1000f;
+					this.bgPos.Y = this.bgPos.Y + gameTime.ElapsedGameTime.Milliseconds * this.speedInSek / 1000f;
 				}
 				// Clamp so the last step can't overshoot 0, which lets the equality check below
 				// succeed.
@@ -137,13 +137,13 @@ namespace StarAttack
 			}
 			else
 			{
-				if (this.bgPos.Y > (float)this.HIDE_POS_Y)
+				if (this.bgPos.Y > this.HIDE_POS_Y)
 				{
-					this.bgPos.Y = this.bgPos.Y - (float)gameTime.ElapsedGameTime.Milliseconds * this.speedInSek / 1000f;
+					this.bgPos.Y = this.bgPos.Y - gameTime.ElapsedGameTime.Milliseconds * this.speedInSek / 1000f;
 				}
-				if (this.bgPos.Y < (float)this.HIDE_POS_Y)
+				if (this.bgPos.Y < this.HIDE_POS_Y)
 				{
-					this.bgPos.Y = (float)this.HIDE_POS_Y;
+					this.bgPos.Y = this.HIDE_POS_Y;
 				}
 			}
 		}
@@ -419,32 +419,32 @@ namespace StarAttack
 			}
 			if (command.Equals("desc"))
 			{
-				int num = 1;
+				int objectNumber = 1;
 				// Capacity guess of 9 chars per object; the builder grows if that is too small.
-				StringBuilder stringBuilder = new StringBuilder(StarGame.sceneManager.scene.GetGameObjectNumber() * 9);
-				foreach (GameObject current in StarGame.sceneManager.scene.GetGameLayer())
+				StringBuilder logLine = new StringBuilder(StarGame.sceneManager.scene.GetGameObjectNumber() * 9);
+				foreach (GameObject gameObject in StarGame.sceneManager.scene.GetGameLayer())
 				{
-					stringBuilder.Append(string.Concat(new object[]
+					logLine.Append(string.Concat(new object[]
 					{
 						"[",
-						num++,
+						objectNumber++,
 						"]",
-						current,
+						gameObject,
 						";"
 					}));
-					// num is already incremented here, so the first flush holds 2 objects and each
+					// objectNumber is already incremented here, so the first flush holds 2 objects and each
 					// later one holds 3.
-					if (num % 3 == 0)
+					if (objectNumber % 3 == 0)
 					{
-						this.Log(stringBuilder.ToString());
-						stringBuilder.Remove(0, stringBuilder.Length);
+						this.Log(logLine.ToString());
+						logLine.Remove(0, logLine.Length);
 					}
 				}
-				if (stringBuilder.Length > 0)
+				if (logLine.Length > 0)
 				{
-					this.Log(stringBuilder.ToString());
+					this.Log(logLine.ToString());
 				}
-				stringBuilder.Remove(0, stringBuilder.Length);
+				logLine.Remove(0, logLine.Length);
 				this.Log("Total Objects #: " + StarGame.sceneManager.scene.GetGameObjectNumber());
 				return;
 			}
@@ -493,7 +493,7 @@ namespace StarAttack
 				}
 				if (command.Equals("spawn chain"))
 				{
-					StarGame.sceneManager.scene.GetGameLayer().Add(new ChainEnemy(new Vector2((float)(Misc.screenWidth / 4), 0f), TextureManager.snakeHeadAnim, TextureManager.snakeLinkAnim, 10));
+					StarGame.sceneManager.scene.GetGameLayer().Add(new ChainEnemy(new Vector2(Misc.screenWidth / 4, 0f), TextureManager.snakeHeadAnim, TextureManager.snakeLinkAnim, 10));
 					return;
 				}
 				if (command.Equals("spawn sputnik"))
@@ -501,7 +501,7 @@ namespace StarAttack
 					// Spawns 14 at x = 128, 256 … 1792 along y = 0.
 					for (int i = 1; i < 15; i++)
 					{
-						StarGame.sceneManager.scene.GetGameLayer().Add(new Sputnik(new Vector2((float)(i * 128), 0f), 16f, -1));
+						StarGame.sceneManager.scene.GetGameLayer().Add(new Sputnik(new Vector2(i * 128, 0f), 16f, -1));
 					}
 					return;
 				}
@@ -509,7 +509,7 @@ namespace StarAttack
 				{
 					for (int j = 1; j < 15; j++)
 					{
-						StarGame.sceneManager.scene.GetGameLayer().Add(new AmbushEnemy(new Vector2((float)(j * 128), 0f)));
+						StarGame.sceneManager.scene.GetGameLayer().Add(new AmbushEnemy(new Vector2(j * 128, 0f)));
 					}
 					return;
 				}
