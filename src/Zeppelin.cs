@@ -162,22 +162,20 @@ namespace StarAttack
             // Cannon pivot inside the ship: (16,16) + (104,196) + (32,48) = (152,260) from pos.
             // Cannon muzzles, cannon sprites and their shadows all orbit this point.
             this.cellCenter = (this.cellOffset2korma + this.kormaOffset) + new Vector2(32f, 48f);
-            this.backVints = new Vector2[] { new Vector2(150f, -8f), new Vector2(150f, (float) (between_vint_offset - 8)), new Vector2(150f, (float) ((between_vint_offset * 2) - 8)), new Vector2(150f, (float) ((between_vint_offset * 3) - 8)) };
+            this.backVints = new Vector2[] { new Vector2(150f, -8f), new Vector2(150f, between_vint_offset - 8), new Vector2(150f, (between_vint_offset * 2) - 8), new Vector2(150f, (between_vint_offset * 3) - 8) };
             // Cannons start pulled in by 0.7 of their length (-44.8) and slide out to 0 at
             // RELOAD_SPEED. Draw uses this value as the distance from the pivot.
             this.cannonVidvig = new Range(-CANNON_LENGTH * 0.7f, -CANNON_LENGTH * 0.7f, 0f, RELOAD_SPEED);
             this.cannonVidvig.growState = Range.GrowState.GROW_UP;
-            Range cannonVidvig = this.cannonVidvig;
             // Runs when the first slide-out finishes. This is the only way out of FIRST_VIDVIG, so
             // the boss starts sweeping and firing only once its cannons are fully out.
-            Action function = delegate {
+            // Update never advances cannonVidvig while APPROACHING, so this cannot fire before the
+            // ship has arrived.
+            this.cannonVidvig.OnMax(delegate {
                 this.zeppelinState = ZeppelinState.X_MOV;
                 this.GetTimer().ScheduleAction(new Action(this.Aim), Balance.ZEPPELIN_FIRE_RATE, true, Timer.FOREVER);
                 this.GetTimer().ScheduleAction(new Action(this.AimDeltaAtShip), Balance.ZEPPELIN_FIRE_SPUTNIK_RATE, true, Timer.FOREVER);
-            };
-            // Update never advances cannonVidvig while APPROACHING, so this cannot fire before the
-            // ship has arrived.
-            cannonVidvig.OnMax(function);
+            });
             // Sweep runs from 400 px left to 350 px right of the spawn X. GOTO_CENTER later
             // returns to startPos.X, not to the middle of this span.
             this.xMovementPulser = new Pulser(pos.X, pos.X - 400f, pos.X + 350f, X_SPEED);
@@ -201,18 +199,18 @@ namespace StarAttack
             zep = this;
             this.leftMornestern = new ZeppelinMorgenstern(this.GetLeftMorgensternMountPoint(), TextureManager.lvl1_en_zep_morgenstern);
             this.rightMornestern = new ZeppelinMorgenstern(this.GetRightMorgensternMountPoint(), TextureManager.lvl1_en_zep_morgenstern);
-            Vector2[] vectorArray2 = new Vector2[] { new Vector2(4f, 0f), new Vector2(14f, 0f), new Vector2(44f, 0f), new Vector2(56f, 0f) };
-            foreach (Vector2 vector2 in vectorArray2)
+            Vector2[] smokeOffsets = new Vector2[] { new Vector2(4f, 0f), new Vector2(14f, 0f), new Vector2(44f, 0f), new Vector2(56f, 0f) };
+            foreach (Vector2 smokeOffset in smokeOffsets)
             {
-                ParticleEmitter emitter1 = new ParticleEmitter(StarGame.textureManager.jetSmokeParticle, pos, new Vector2(0f, 30f));
-                emitter1.SetMountOffset((this.kormaOffset + this.coreOffset2korma) + vector2);
-                emitter1.SetMaxParticles(7);
-                emitter1.SetParticleEmittionFreq(100);
-                emitter1.SetScaleVariation(1f);
-                emitter1.SetMaxMoveLength(32f);
-                emitter1.SetMinDrawDistance(0f);
-                emitter1.SetMoveDirectionVariation(0x2c);
-                emitter1.SetMoveDirection(new Vector2(0f, -1f));
+                ParticleEmitter emitter = new ParticleEmitter(StarGame.textureManager.jetSmokeParticle, pos, new Vector2(0f, 30f));
+                emitter.SetMountOffset((this.kormaOffset + this.coreOffset2korma) + smokeOffset);
+                emitter.SetMaxParticles(7);
+                emitter.SetParticleEmittionFreq(100);
+                emitter.SetScaleVariation(1f);
+                emitter.SetMaxMoveLength(32f);
+                emitter.SetMinDrawDistance(0f);
+                emitter.SetMoveDirectionVariation(44);
+                emitter.SetMoveDirection(new Vector2(0f, -1f));
             }
             this.effects.Add(new MyParticleEffect(TextureManager.pipe_smoke_n_emmiter, TextureManager.pipe_smoke_n_renderer, new Vector2(-24f, 34f), true, false));
             this.effects.Add(new MyParticleEffect(TextureManager.pipe_smoke_n_emmiter, TextureManager.pipe_smoke_n_renderer, new Vector2(-12f, 28f), true, false));
@@ -231,23 +229,23 @@ namespace StarAttack
             {
                 return;
             }
-            foreach (Vector2 vector in this.GetMuzzlePoints(this.GetCannonPos(), CANNON_LENGTH))
+            foreach (Vector2 muzzle in this.GetMuzzlePoints(this.GetCannonPos(), CANNON_LENGTH))
             {
-                Vector2 start = vector - this.GetCannonPos();
-                start.Normalize();
-                start *= (float) Balance.ZEPPELIN_CANNON_PROJ_SPEED;
+                Vector2 velocity = muzzle - this.GetCannonPos();
+                velocity.Normalize();
+                velocity *= Balance.ZEPPELIN_CANNON_PROJ_SPEED;
                 // During the KA4 sweep each shot also gets the horizontal pulser speed, signed by
                 // its last direction, so the volley carries sideways drift.
                 if (this.zeppelinState == ZeppelinState.KA4)
                 {
-                    start.X += ((this.xMovementPulser.growState == Range.GrowState.GROW_DOWN) ? -1f : 1f) * this.xMovementPulser.speedPro100Ms;
+                    velocity.X += ((this.xMovementPulser.growState == Range.GrowState.GROW_DOWN) ? -1f : 1f) * this.xMovementPulser.speedPro100Ms;
                 }
                 // Subtracting 4 centres the 8x8 projectile on the muzzle point.
-                EnemyProjectile item = new EnemyProjectile(vector - (Vector2.One * 4f), new Microsoft.Xna.Framework.Rectangle(0, 0, 8, 8), this.projAnim, Balance.ZEPPELIN_PROJECTILE_DAMAGE, start, false, 6f) {
-                    _rotation = Misc.AngleToTarget(Vector2.Zero, start)
+                EnemyProjectile projectile = new EnemyProjectile(muzzle - (Vector2.One * 4f), new Microsoft.Xna.Framework.Rectangle(0, 0, 8, 8), this.projAnim, Balance.ZEPPELIN_PROJECTILE_DAMAGE, velocity, false, 6f) {
+                    _rotation = Misc.AngleToTarget(Vector2.Zero, velocity)
                 };
-                item.motionBlur = 5;
-                StarGame.sceneManager.Add(item);
+                projectile.motionBlur = 5;
+                StarGame.sceneManager.Add(projectile);
             }
             AudioManager.PlaySound(AudioManager.s40["bistrii vistrel.wav"]);
         }
@@ -262,39 +260,39 @@ namespace StarAttack
             {
                 return;
             }
-            int num = 0x20;
-            Vector2 start = this.GetRandDeltaMuzzle();
-            Vector2 vector2 = new Vector2(-100f, 150f);
-            Vector2 vector3 = new Vector2(-100f, 300f);
+            int sideShift = 32;
+            Vector2 spawn = this.GetRandDeltaMuzzle();
+            Vector2 bend1 = new Vector2(-100f, 150f);
+            Vector2 bend2 = new Vector2(-100f, 300f);
             // Shifts the spawn 32 px left. For right-side gates it is pushed 64 px back right, a
             // net +32 px.
-            start += new Vector2((float) -num, 0f);
+            spawn += new Vector2(-sideShift, 0f);
             // Gate offsets put left gates about 64 px from pos.X and right gates about 236 px
             // away. So this test picks the right side, where the bend points swing to x = +400
             // instead of -100.
-            if (Math.Abs((float) (start.X - this.pos.X)) > 100f)
+            if (Math.Abs(spawn.X - this.pos.X) > 100f)
             {
-                vector2.X = 400f;
-                vector3.X = 400f;
-                start += new Vector2((float) (2 * num), 0f);
+                bend1.X = 400f;
+                bend2.X = 400f;
+                spawn += new Vector2(2 * sideShift, 0f);
             }
-            Sputnik item = new Sputnik(start, Balance.ZEPPELIN_SPUTNIK_SPEED_ATSHIP, -1) {
+            Sputnik drone = new Sputnik(spawn, Balance.ZEPPELIN_SPUTNIK_SPEED_ATSHIP, -1) {
                 ignoreScore = true
             };
-            BezierCurve set = new BezierCurve(start + new Vector2(32f, 32f), start + vector2, start + vector3, StarGame.GetShipPlayer1().GetCenter(), (float) Balance.ZEPPELIN_SPUTNIK_SPEED_ATSHIP);
-            set.CutAllPointsToFitScreen();
-            item.ai.curves.Add(set);
-            Vector2 position = StarGame.GetShipPlayer1().GetCenter();
-            Vector2 vector5 = new Vector2(0f, 1200f);
+            BezierCurve approachCurve = new BezierCurve(spawn + new Vector2(32f, 32f), spawn + bend1, spawn + bend2, StarGame.GetShipPlayer1().GetCenter(), Balance.ZEPPELIN_SPUTNIK_SPEED_ATSHIP);
+            approachCurve.CutAllPointsToFitScreen();
+            drone.ai.curves.Add(approachCurve);
+            Vector2 playerPos = StarGame.GetShipPlayer1().GetCenter();
+            Vector2 exitDrop = new Vector2(0f, 1200f);
             // Exit direction continues the line from the last bend point through the player,
             // scaled to 100 px.
-            Vector2 end = StarGame.GetShipPlayer1().GetCenter() - (start + vector3);
-            end.Normalize();
-            end *= 100f;
-            BezierCurve curve2 = new BezierCurve(position, (position + end) + new Vector2(0f, 100f), (position + end) + new Vector2(0f, 300f), position + vector5, (float) Balance.ZEPPELIN_SPUTNIK_SPEED_ATSHIP);
-            curve2.CutAllPointsToFitScreen();
-            item.ai.curves.Add(curve2);
-            StarGame.sceneManager.Add(item);
+            Vector2 exitDir = StarGame.GetShipPlayer1().GetCenter() - (spawn + bend2);
+            exitDir.Normalize();
+            exitDir *= 100f;
+            BezierCurve exitCurve = new BezierCurve(playerPos, (playerPos + exitDir) + new Vector2(0f, 100f), (playerPos + exitDir) + new Vector2(0f, 300f), playerPos + exitDrop, Balance.ZEPPELIN_SPUTNIK_SPEED_ATSHIP);
+            exitCurve.CutAllPointsToFitScreen();
+            drone.ai.curves.Add(exitCurve);
+            StarGame.sceneManager.Add(drone);
             AudioManager.PlaySound(AudioManager.s40["vilet vraga s avianosca.wav"]);
         }
 
@@ -325,17 +323,17 @@ namespace StarAttack
             }
             for (int i = 1; i < 4; i++)
             {
-                Sputnik item = new Sputnik(this.pos + (this.deltaMuzzleOffsets[i - 1] + new Vector2(-56f, -32f)), Balance.ZEPPELIN_DELTA_WAVE_SPEED, Sputnik.ROUTE_SIDEDOWN);
-                item.SetSideDownOffset(-100 * i);
-                item.ignoreScore = true;
-                StarGame.sceneManager.Add(item);
+                Sputnik drone = new Sputnik(this.pos + (this.deltaMuzzleOffsets[i - 1] + new Vector2(-56f, -32f)), Balance.ZEPPELIN_DELTA_WAVE_SPEED, Sputnik.ROUTE_SIDEDOWN);
+                drone.SetSideDownOffset(-100 * i);
+                drone.ignoreScore = true;
+                StarGame.sceneManager.Add(drone);
             }
             for (int j = 1; j < 4; j++)
             {
-                Sputnik item = new Sputnik(this.pos + (this.deltaMuzzleOffsets[j + 2] + new Vector2(0f, -32f)), Balance.ZEPPELIN_DELTA_WAVE_SPEED, Sputnik.ROUTE_SIDEDOWN);
-                item.SetSideDownOffset(100 * j);
-                item.ignoreScore = true;
-                StarGame.sceneManager.Add(item);
+                Sputnik drone = new Sputnik(this.pos + (this.deltaMuzzleOffsets[j + 2] + new Vector2(0f, -32f)), Balance.ZEPPELIN_DELTA_WAVE_SPEED, Sputnik.ROUTE_SIDEDOWN);
+                drone.SetSideDownOffset(100 * j);
+                drone.ignoreScore = true;
+                StarGame.sceneManager.Add(drone);
             }
             AudioManager.PlaySound(AudioManager.s40["vilet vraga s avianosca.wav"]);
         }
@@ -352,19 +350,19 @@ namespace StarAttack
         {
             // 0 fires both morgensterns, 1 the left only, 2 the right only. Next(3) never returns
             // anything else.
-            int num = Misc.rand.Next(3);
-            if (num == 0)
+            int choice = Misc.rand.Next(3);
+            if (choice == 0)
             {
                 this.leftMornestern.FeurFrei();
                 this.rightMornestern.FeurFrei();
             }
-            else if (num == 1)
+            else if (choice == 1)
             {
                 this.leftMornestern.FeurFrei();
             }
             else
             {
-                if (num != 2)
+                if (choice != 2)
                 {
                     throw new Exception("never happens!");
                 }
@@ -393,16 +391,16 @@ namespace StarAttack
             {
                 return;
             }
-            Vector2 start = Geom2DHelper.MakeTentakle(angle, 64f);
-            start.Normalize();
-            start *= -1f;
-            start *= (float) Balance.ZEPPELIN_CANNON_PROJ_SPEED;
-            EnemyProjectile item = new EnemyProjectile((v - Geom2DHelper.MakeTentakle(angle, 64f)) - (Vector2.One * 4f), new Microsoft.Xna.Framework.Rectangle(0, 0, 0x10, 0x10), this.sponsonProj, 1, start, false, 8f) {
+            Vector2 velocity = Geom2DHelper.MakeTentakle(angle, 64f);
+            velocity.Normalize();
+            velocity *= -1f;
+            velocity *= Balance.ZEPPELIN_CANNON_PROJ_SPEED;
+            EnemyProjectile projectile = new EnemyProjectile((v - Geom2DHelper.MakeTentakle(angle, 64f)) - (Vector2.One * 4f), new Microsoft.Xna.Framework.Rectangle(0, 0, 16, 16), this.sponsonProj, 1, velocity, false, 8f) {
                 motionBlur = 5
             };
-            StarGame.sceneManager.Add(item);
+            StarGame.sceneManager.Add(projectile);
             AudioManager.PlaySound(AudioManager.cannon_shoot);
-            this.EmmitCannonSteam(item.pos, 200);
+            this.EmmitCannonSteam(projectile.pos, 200);
         }
 
         protected override int GetHeadCostValue()
@@ -421,12 +419,12 @@ namespace StarAttack
 
         private List<Vector2> GetMuzzlePoints(Vector2 cannonPos, float length)
         {
-            List<Vector2> list = new List<Vector2>();
-            foreach (float num in this.cannonDiffs)
+            List<Vector2> muzzles = new List<Vector2>();
+            foreach (float diff in this.cannonDiffs)
             {
-                list.Add(Geom2DHelper.MakeTentakle(this.cannonAngle + num, length) + cannonPos);
+                muzzles.Add(Geom2DHelper.MakeTentakle(this.cannonAngle + diff, length) + cannonPos);
             }
-            return list;
+            return muzzles;
         }
 
         private Vector2 GetCannonPos()
@@ -471,7 +469,7 @@ namespace StarAttack
         {
             // sponsonVidvig is the vertical slide of the sponson. It is 0 once fully deployed and
             // -64 while hidden.
-            return ((this.pos + this.leftSponsonOffset) + new Vector2(0f, (float) this.sponsonVidvig));
+            return ((this.pos + this.leftSponsonOffset) + new Vector2(0f, this.sponsonVidvig));
         }
 
         public Vector2 GetRightMorgensternMount()
@@ -491,7 +489,7 @@ namespace StarAttack
 
         private Vector2 GetRightSponsonCenter()
         {
-            return ((this.pos + this.rightSponsonOffset) + new Vector2(0f, (float) this.sponsonVidvig));
+            return ((this.pos + this.rightSponsonOffset) + new Vector2(0f, this.sponsonVidvig));
         }
 
         /// <summary>
@@ -530,10 +528,9 @@ namespace StarAttack
         public static void BlinkLeftSponson()
         {
             zep.leftSponsonDrawColor = Microsoft.Xna.Framework.Color.Gray;
-            Action function = delegate {
+            zep.GetTimer().ScheduleAction(delegate {
                 zep.leftSponsonDrawColor = Microsoft.Xna.Framework.Color.White;
-            };
-            zep.GetTimer().ScheduleAction(function, 0x1b);
+            }, 27);
         }
 
         /// <summary>
@@ -551,10 +548,9 @@ namespace StarAttack
         public static void BlinkRightSponson()
         {
             zep.rightSponsonDrawColor = Microsoft.Xna.Framework.Color.Gray;
-            Action function = delegate {
+            zep.GetTimer().ScheduleAction(delegate {
                 zep.rightSponsonDrawColor = Microsoft.Xna.Framework.Color.White;
-            };
-            zep.GetTimer().ScheduleAction(function, 0x1b);
+            }, 27);
         }
 
         public static void DestroyRightSponson()
@@ -589,17 +585,17 @@ namespace StarAttack
                 camera.Draw(this.axeAnim, (this.pos + this.kormaOffset) + this.axeOffset2korma);
                 camera.Draw(this.kormaAnim, this.pos + this.kormaOffset);
                 camera.Draw(this.basementAnim, this.pos + this.basementOffset);
-                int num = 0;
-                foreach (Vector2 vector2 in this.backVints)
+                int vintNumber = 0;
+                foreach (Vector2 vintOffset in this.backVints)
                 {
                     // Propellers alternate between normal and reversed spin.
-                    if ((++num % 2) == 0)
+                    if ((++vintNumber % 2) == 0)
                     {
-                        camera.Draw(this.vintAnim, (this.pos + vector2) + new Vector2(-32f, -8f));
+                        camera.Draw(this.vintAnim, (this.pos + vintOffset) + new Vector2(-32f, -8f));
                     }
                     else
                     {
-                        camera.Draw(this.vintReverseAnim, (this.pos + vector2) + new Vector2(-32f, -8f));
+                        camera.Draw(this.vintReverseAnim, (this.pos + vintOffset) + new Vector2(-32f, -8f));
                     }
                 }
                 // Morgenstern cells, cannons and the cell exist only in stage 0. Drawing stops
@@ -620,13 +616,12 @@ namespace StarAttack
                 if (this.stage == 0)
                 {
                     Vector2 origin = new Vector2(9f, 60f);
-                    foreach (float num4 in this.cannonDiffs)
+                    foreach (float diff in this.cannonDiffs)
                     {
-                        float num3 = num4;
                         // Each barrel sits along its angle at the current slide distance, so
                         // retracting pulls it into the pivot.
-                        Vector2 position = this.GetCannonPos() + Geom2DHelper.MakeTentakle(this.cannonAngle + num3, (float) this.cannonVidvig);
-                        camera.Draw(this.cannonAnim.Image, position, default(Microsoft.Xna.Framework.Rectangle?), this.drawColor, this.cannonAngle + num3, origin, Vector2.One, SpriteEffects.None, 1f);
+                        Vector2 barrelPos = this.GetCannonPos() + Geom2DHelper.MakeTentakle(this.cannonAngle + diff, this.cannonVidvig);
+                        camera.Draw(this.cannonAnim.Image, barrelPos, default(Microsoft.Xna.Framework.Rectangle?), this.drawColor, this.cannonAngle + diff, origin, Vector2.One, SpriteEffects.None, 1f);
                     }
                     camera.Draw(this.cellAnim, (this.pos + this.kormaOffset) + this.cellOffset2korma, this.drawColor);
                 }
@@ -652,10 +647,10 @@ namespace StarAttack
                 camera.Draw(this.zeppelinAnim, this.pos);
                 // The right half of the hull is the same sprite mirrored and moved 200 px right.
                 camera.Draw(this.zeppelinAnim.Image, this.pos + new Vector2(200f, 0f), default(Microsoft.Xna.Framework.Rectangle?), Microsoft.Xna.Framework.Color.White, 0f, Vector2.Zero, Vector2.One, SpriteEffects.FlipHorizontally, 1f);
-                camera.Draw(this.sponsonCellAnim.Image, this.pos + this.leftSponsonOffset, default(Microsoft.Xna.Framework.Rectangle?), this.leftSponsonDrawColor, (float) this.sponsonRot, new Vector2(32f, 0f), Vector2.One, SpriteEffects.None, 1f);
+                camera.Draw(this.sponsonCellAnim.Image, this.pos + this.leftSponsonOffset, default(Microsoft.Xna.Framework.Rectangle?), this.leftSponsonDrawColor, this.sponsonRot, new Vector2(32f, 0f), Vector2.One, SpriteEffects.None, 1f);
                 camera.Draw(this.sponsonCellAnim.Image, this.pos + this.leftSponsonOffset, default(Microsoft.Xna.Framework.Rectangle?), this.leftSponsonDrawColor, -(float) this.sponsonRot, new Vector2(0f, 0f), Vector2.One, SpriteEffects.FlipHorizontally, 1f);
                 camera.Draw(this.shesterenkaAnim, this.pos + this.leftSponsonOffset, this.sposnsonShesterenkaRotationL, this.leftSponsonDrawColor);
-                camera.Draw(this.sponsonCellAnim.Image, this.pos + this.rightSponsonOffset, default(Microsoft.Xna.Framework.Rectangle?), this.rightSponsonDrawColor, (float) this.sponsonRot, new Vector2(32f, 0f), Vector2.One, SpriteEffects.None, 1f);
+                camera.Draw(this.sponsonCellAnim.Image, this.pos + this.rightSponsonOffset, default(Microsoft.Xna.Framework.Rectangle?), this.rightSponsonDrawColor, this.sponsonRot, new Vector2(32f, 0f), Vector2.One, SpriteEffects.None, 1f);
                 camera.Draw(this.sponsonCellAnim.Image, this.pos + this.rightSponsonOffset, default(Microsoft.Xna.Framework.Rectangle?), this.rightSponsonDrawColor, -(float) this.sponsonRot, new Vector2(0f, 0f), Vector2.One, SpriteEffects.FlipHorizontally, 1f);
                 camera.Draw(this.shesterenkaAnim, this.pos + this.rightSponsonOffset, -this.sposnsonShesterenkaRotationR, this.rightSponsonDrawColor);
                 this.DrawDbgInfo(camera);
@@ -678,56 +673,55 @@ namespace StarAttack
         {
             if (Misc.dbgDraw != Misc.DbgDraw.ONLYPOLY)
             {
-                Vector2 vector = new Vector2(16f, 0f);
+                Vector2 flipShift = new Vector2(16f, 0f);
                 camera.Draw(this.deltaGateAnim.Image, this.pos + (((this.deltaMuzzleOffsets[0] + this.leftGatesOffset) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this._rotation, default(Vector2), this.shadowScale, SpriteEffects.None, 1f);
                 camera.Draw(this.deltaGateAnim.Image, this.pos + (((this.deltaMuzzleOffsets[1] + this.leftGatesOffset) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this._rotation, default(Vector2), this.shadowScale, SpriteEffects.None, 1f);
                 camera.Draw(this.deltaGateAnim.Image, this.pos + (((this.deltaMuzzleOffsets[2] + this.leftGatesOffset) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this._rotation, default(Vector2), this.shadowScale, SpriteEffects.None, 1f);
-                camera.Draw(this.deltaGateAnim.Image, this.pos + ((((this.deltaMuzzleOffsets[3] + this.rightGatesOffset) + this.shadowOffset) + vector) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
-                camera.Draw(this.deltaGateAnim.Image, this.pos + ((((this.deltaMuzzleOffsets[4] + this.rightGatesOffset) + this.shadowOffset) + vector) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
-                camera.Draw(this.deltaGateAnim.Image, this.pos + ((((this.deltaMuzzleOffsets[5] + this.rightGatesOffset) + this.shadowOffset) + vector) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
+                camera.Draw(this.deltaGateAnim.Image, this.pos + ((((this.deltaMuzzleOffsets[3] + this.rightGatesOffset) + this.shadowOffset) + flipShift) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
+                camera.Draw(this.deltaGateAnim.Image, this.pos + ((((this.deltaMuzzleOffsets[4] + this.rightGatesOffset) + this.shadowOffset) + flipShift) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
+                camera.Draw(this.deltaGateAnim.Image, this.pos + ((((this.deltaMuzzleOffsets[5] + this.rightGatesOffset) + this.shadowOffset) + flipShift) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
                 camera.Draw(this.axeAnim.Image, this.pos + (((this.kormaOffset + this.axeOffset2korma) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this._rotation, Vector2.Zero, this.shadowScale, SpriteEffects.None, 1f);
                 camera.Draw(this.kormaAnim.Image, this.pos + ((this.kormaOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this._rotation, Vector2.Zero, this.shadowScale, SpriteEffects.None, 1f);
                 camera.Draw(this.basementAnim.Image, this.pos + ((this.basementOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this._rotation, Vector2.Zero, this.shadowScale, SpriteEffects.None, 1f);
-                int num = 0;
-                foreach (Vector2 vector2 in this.backVints)
+                int vintNumber = 0;
+                foreach (Vector2 vintOffset in this.backVints)
                 {
-                    if ((++num % 2) == 0)
+                    if ((++vintNumber % 2) == 0)
                     {
-                        camera.Draw(this.vintAnim.Image, this.pos + (((vector2 + new Vector2(-32f, -8f)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.None, 1f);
+                        camera.Draw(this.vintAnim.Image, this.pos + (((vintOffset + new Vector2(-32f, -8f)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.None, 1f);
                     }
                     else
                     {
-                        camera.Draw(this.vintReverseAnim.Image, this.pos + (((vector2 + new Vector2(-32f, -8f)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.None, 1f);
+                        camera.Draw(this.vintReverseAnim.Image, this.pos + (((vintOffset + new Vector2(-32f, -8f)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.None, 1f);
                     }
                 }
                 if (this.stage == 0)
                 {
-                    Vector2 vector4 = new Vector2(9f, 60f);
-                    foreach (float num3 in this.cannonDiffs)
+                    Vector2 origin = new Vector2(9f, 60f);
+                    foreach (float diff in this.cannonDiffs)
                     {
-                        float num2 = num3;
-                        camera.Draw(this.cannonAnim.Image, this.pos + (((this.cellCenter + Geom2DHelper.MakeTentakle(this.cannonAngle + num2, (float) this.cannonVidvig)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.cannonAngle + num2, vector4, this.shadowScale, SpriteEffects.None, 1f);
+                        camera.Draw(this.cannonAnim.Image, this.pos + (((this.cellCenter + Geom2DHelper.MakeTentakle(this.cannonAngle + diff, this.cannonVidvig)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.cannonAngle + diff, origin, this.shadowScale, SpriteEffects.None, 1f);
                     }
                 }
                 if (this.leftSpansonAlive)
                 {
-                    camera.Draw(this.sponsonAnim.Image, this.pos + (((this.leftSponsonOffset + new Vector2(0f, (float) this.sponsonVidvig)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.leftSponsonAngle, new Vector2(16f, 8f), this.shadowScale, SpriteEffects.None, 1f);
+                    camera.Draw(this.sponsonAnim.Image, this.pos + (((this.leftSponsonOffset + new Vector2(0f, this.sponsonVidvig)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.leftSponsonAngle, new Vector2(16f, 8f), this.shadowScale, SpriteEffects.None, 1f);
                 }
                 if (this.rightSpansonAlive)
                 {
-                    camera.Draw(this.sponsonAnim.Image, this.pos + (((this.rightSponsonOffset + new Vector2(0f, (float) this.sponsonVidvig)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.rightSponsonAngle, new Vector2(16f, 8f), this.shadowScale, SpriteEffects.None, 1f);
+                    camera.Draw(this.sponsonAnim.Image, this.pos + (((this.rightSponsonOffset + new Vector2(0f, this.sponsonVidvig)) + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.rightSponsonAngle, new Vector2(16f, 8f), this.shadowScale, SpriteEffects.None, 1f);
                 }
                 camera.Draw(this.zeppelinAnim.Image, this.pos + (this.shadowOffset * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.None, 1f);
-                camera.Draw(this.zeppelinAnim.Image, this.pos + (((new Vector2(200f, 0f) + this.shadowOffset) + vector) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
+                camera.Draw(this.zeppelinAnim.Image, this.pos + (((new Vector2(200f, 0f) + this.shadowOffset) + flipShift) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, 0f, Vector2.Zero, this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
                 if (this.leftSpansonAlive)
                 {
-                    camera.Draw(this.sponsonCellAnim.Image, this.pos + ((this.leftSponsonOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, (float) this.sponsonRot, new Vector2(32f, 0f), this.shadowScale, SpriteEffects.None, 1f);
+                    camera.Draw(this.sponsonCellAnim.Image, this.pos + ((this.leftSponsonOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.sponsonRot, new Vector2(32f, 0f), this.shadowScale, SpriteEffects.None, 1f);
                     camera.Draw(this.sponsonCellAnim.Image, this.pos + ((this.leftSponsonOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, -(float) this.sponsonRot, new Vector2(0f, 0f), this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
                     camera.Draw(this.shesterenkaAnim.Image, this.pos + ((this.leftSponsonOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.sposnsonShesterenkaRotationL, new Vector2((float) (this.shesterenkaAnim.Image.Width / 2), (float) (this.shesterenkaAnim.Image.Height / 2)), this.shadowScale, SpriteEffects.None, 1f);
                 }
                 if (this.rightSpansonAlive)
                 {
-                    camera.Draw(this.sponsonCellAnim.Image, this.pos + ((this.rightSponsonOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, (float) this.sponsonRot, new Vector2(32f, 0f), this.shadowScale, SpriteEffects.None, 1f);
+                    camera.Draw(this.sponsonCellAnim.Image, this.pos + ((this.rightSponsonOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, this.sponsonRot, new Vector2(32f, 0f), this.shadowScale, SpriteEffects.None, 1f);
                     camera.Draw(this.sponsonCellAnim.Image, this.pos + ((this.rightSponsonOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, -(float) this.sponsonRot, new Vector2(0f, 0f), this.shadowScale, SpriteEffects.FlipHorizontally, 1f);
                     camera.Draw(this.shesterenkaAnim.Image, this.pos + ((this.rightSponsonOffset + this.shadowOffset) * this.shadowScale), default(Microsoft.Xna.Framework.Rectangle?), this.shadowColor, -this.sposnsonShesterenkaRotationR, new Vector2((float) (this.shesterenkaAnim.Image.Width / 2), (float) (this.shesterenkaAnim.Image.Height / 2)), this.shadowScale, SpriteEffects.None, 1f);
                 }
@@ -767,7 +761,7 @@ namespace StarAttack
                 this.zeppelinState = ZeppelinState.GOTO_CENTER;
                 for (int i = 0; i < 7; i++)
                 {
-                    Explosion explosion = new Explosion((((this.pos + this.kormaOffset) + this.cellOffset2korma) - new Vector2(32f, 32f)) + Misc.GetRandomOffset(-16, 0x10), TextureManager.explosionAnim, TextureManager.explosionChunkAnim);
+                    Explosion explosion = new Explosion((((this.pos + this.kormaOffset) + this.cellOffset2korma) - new Vector2(32f, 32f)) + Misc.GetRandomOffset(-16, 16), TextureManager.explosionAnim, TextureManager.explosionChunkAnim);
                     StarGame.sceneManager.Add(explosion);
                 }
                 Bonus.BonusMultiExplosion(this.GetCenter(), 9, Bonus.BonusType.LITTLE_POWER, 16f, 6, 100);
@@ -826,7 +820,7 @@ namespace StarAttack
                 AudioManager.PlaySound(AudioManager.s40["vzriv 4egoto bolshogo 1.wav"]);
                 this.GetTimer().ScheduleAction(delegate {
                     AudioManager.PlaySound(AudioManager.s40["vzriv 4egoto bolshogo 2.wav"]);
-                }, 0x3e8);
+                }, 1000);
             }
         }
 
@@ -898,7 +892,7 @@ namespace StarAttack
                 case ZeppelinState.X_MOV:
                 {
                     this.xMovementPulser.Update(gameTime);
-                    this.pos.X = (float) this.xMovementPulser;
+                    this.pos.X = this.xMovementPulser;
                     // After X_MOVEMENT_COUNT swings the ship goes back to centre and reloads.
                     if (this.xMovementPulser.GetCount() == X_MOVEMENT_COUNT)
                     {
@@ -911,7 +905,7 @@ namespace StarAttack
                 case ZeppelinState.GOTO_CENTER:
                 {
                     // Moves toward the spawn X and accepts it within 2 px.
-                    if (Math.Abs((float) (this.startPos.X - this.pos.X)) > 2f)
+                    if (Math.Abs(this.startPos.X - this.pos.X) > 2f)
                     {
                         if (this.pos.X < this.startPos.X)
                         {
@@ -930,7 +924,7 @@ namespace StarAttack
                 case ZeppelinState.KA4:
                 {
                     this.ka4Pulser.Update(gameTime);
-                    this.cannonAngle = (float) this.ka4Pulser;
+                    this.cannonAngle = this.ka4Pulser;
                     if (this.ka4Pulser.GetCount() == KA4_COUNT)
                     {
                         this.zeppelinState = ZeppelinState.FOCUS_CENTER;
@@ -942,7 +936,7 @@ namespace StarAttack
                 // movement from the current X.
                 case ZeppelinState.FOCUS_CENTER:
                 {
-                    if (Math.Abs((float) (3.1415927f - this.cannonAngle)) > 0.01)
+                    if (Math.Abs(3.1415927f - this.cannonAngle) > 0.01)
                     {
                         if (this.cannonAngle < 3.1415927f)
                         {
@@ -965,12 +959,12 @@ namespace StarAttack
                     {
                         return;
                     }
-                    bool flag = false;
-                    bool flag2 = false;
+                    bool leftAimed = false;
+                    bool rightAimed = false;
                     // Each sponson turns toward the player at navodkaSpeed and counts as aimed
                     // within 0.1 rad. XTX starts only when both are aimed.
                     float target = Misc.AngleToTarget(StarGame.GetShipPlayer1().GetCenter(), this.GetLeftSponsonCenter());
-                    if (Math.Abs((float) (this.leftSponsonAngle - target)) > this.navodkaAccurance)
+                    if (Math.Abs(this.leftSponsonAngle - target) > this.navodkaAccurance)
                     {
                         if (this.leftSponsonAngle < target)
                         {
@@ -983,10 +977,10 @@ namespace StarAttack
                     }
                     else
                     {
-                        flag = true;
+                        leftAimed = true;
                     }
                     target = Misc.AngleToTarget(StarGame.GetShipPlayer1().GetCenter(), this.GetRightSponsonCenter());
-                    if (Math.Abs((float) (this.rightSponsonAngle - target)) > this.navodkaAccurance)
+                    if (Math.Abs(this.rightSponsonAngle - target) > this.navodkaAccurance)
                     {
                         if (this.rightSponsonAngle < target)
                         {
@@ -999,19 +993,17 @@ namespace StarAttack
                     }
                     else
                     {
-                        flag2 = true;
+                        rightAimed = true;
                     }
-                    if (flag && flag2)
+                    if (leftAimed && rightAimed)
                     {
                         this.zeppelinState = ZeppelinState.XTX;
                         this.GetTimer().ScheduleAction(new Action(this.AimLeftSponson), Balance.ZEPPELIN_FIRE_RATE_SPONSONS, true, Timer.FOREVER);
-                        Timer timer = this.GetTimer();
-                        Action action = delegate {
-                            this.GetTimer().ScheduleAction(new Action(this.AimRightSponson), Balance.ZEPPELIN_FIRE_RATE_SPONSONS, true, Timer.FOREVER);
-                        };
                         // The right sponson starts half a period later, so the two sponsons fire
                         // alternately.
-                        timer.ScheduleAction(action, Balance.ZEPPELIN_FIRE_RATE_SPONSONS / 2);
+                        this.GetTimer().ScheduleAction(delegate {
+                            this.GetTimer().ScheduleAction(new Action(this.AimRightSponson), Balance.ZEPPELIN_FIRE_RATE_SPONSONS, true, Timer.FOREVER);
+                        }, Balance.ZEPPELIN_FIRE_RATE_SPONSONS / 2);
                         this.GetTimer().ScheduleAction(new Action(this.AimDeltaWave), 20);
                         // Both pulsers restart from the current position, so XTX movement does not
                         // jump.
@@ -1029,8 +1021,8 @@ namespace StarAttack
                     this.rightSponsonAngle = Misc.AngleToTarget(StarGame.GetShipPlayer1().GetCenter(), this.GetRightSponsonCenter());
                     this.xMovementPulser.Update(gameTime);
                     this.yMovementPulser.Update(gameTime);
-                    this.pos.X = (float) this.xMovementPulser;
-                    this.pos.Y = (float) this.yMovementPulser;
+                    this.pos.X = this.xMovementPulser;
+                    this.pos.Y = this.yMovementPulser;
                     return;
                 }
                 case ZeppelinState.FIRST_VIDVIG:
