@@ -387,7 +387,7 @@ namespace StarAttack
                                 else
                                     speed += new Vector2(-offset.Y, offset.X) * 1.5f * baseAngle.speedPro100Ms;
 
-                                var elt = new EnemyProjectile(realCenter, new Rectangle(0, 0, 12, 12), TextureManager.bullet_circle_12[TextureManager.BULLET_RED].MakeAnim(), Balance.TURTLE_BACK_CANNON_PROJECTILE_SPEED, speed, true, 12 / 2);
+                                var elt = new EnemyProjectile(realCenter, new Rectangle(0, 0, 12, 12), TextureManager.bullet_circle_12[TextureManager.BULLET_RED].MakeAnim(), Balance.TURTLE_BACK_CANNON_PROJECTILE_DAMAGE, speed, true, 12 / 2);
 
                                 // The bullets may leave the screen and still live. The ring is
                                 // centred on a boss that is partly off-screen.

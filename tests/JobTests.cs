@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -274,6 +276,18 @@ namespace StarAttack.Tests
                     Assert.True(spawned);
                 });
             }
+            // Level 6's boss in its second phase: the back cannons' bullets deal their own damage.
+            f.Do(() => {
+                Level.ship.Immortal = true;
+                Turtle turtle = new Turtle(new Microsoft.Xna.Framework.Vector2(512, 200));
+                StarGame.sceneManager.Add(turtle);
+                typeof(Turtle).GetMethod("AimBack", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(turtle, null);
+            });
+            // The volley's bullets are the projectiles that may leave the screen (EnemyProjectile is internal).
+            Func<IEnumerable<GameObject>> volley = () => SceneManager.GetLevel().GetGameLayer().Where(go =>
+                go.GetType().Name == "EnemyProjectile" && (bool)go.GetType().GetField("livesOutOfBounds").GetValue(go));
+            f.RunUntil(() => volley().Any(), 600);
+            Assert.All(volley(), p => Assert.Equal(Balance.TURTLE_BACK_CANNON_PROJECTILE_DAMAGE, p.GetType().GetProperty("Damage").GetValue(p)));
         }
     }
 }
